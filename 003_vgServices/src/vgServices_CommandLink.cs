@@ -17,7 +17,7 @@ namespace vgServices
 	[Guid("7E14F8A1-429D-49d6-B939-92E97655EB0E")]
 	[ClassInterface(ClassInterfaceType.None),ProgId("vgServices.CommandLink")] 
 	[ComVisible(true)] 
-	public class vgServices_CommandLink : vgServicesInterfaces.I_VoiceGuideServices_CommandLink
+	public class vgServices_CommandLink : vgServicesInterfaces.I_COM_vgServices_CommandLink
 	{   
 		// Object returned from remoting
 

@@ -1,12 +1,14 @@
 // STAND-IN for the IVR engine, which is not part of this project and is not rebuilt. It is a
 // plain console program that lets the project's clients run: it publishes one command object over
-// .NET Remoting at http://localhost:7139/vgIvrRemoting/vgServices, keeps each line's call
-// variables in memory, and otherwise prints each command it gets with its arguments.
+// .NET Remoting at http://localhost:7139/vgIvrRemoting/vgServices and as the WCF PortCommandLink
+// service at net.tcp://localhost:7133/PortCommandLink/, keeps each line's call variables in
+// memory, and otherwise prints each command it gets with its arguments.
 using System;
 using System.Collections.Generic;
 using System.Runtime.Remoting;
 using System.Runtime.Remoting.Channels;
 using System.Runtime.Remoting.Channels.Http;
+using System.ServiceModel;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Threading;
@@ -23,12 +25,18 @@ namespace EngineStandIn
             ChannelServices.RegisterChannel(new HttpChannel(7139), false);
             RemotingServices.Marshal(commandLink, "vgIvrRemoting/vgServices", typeof(ICommandLink_GenericAllChannels));
 
-            Console.WriteLine("engine stand-in ready: http://localhost:7139/vgIvrRemoting/vgServices");
+            ServiceHost portCommandLinkHost = new ServiceHost(commandLink);
+            portCommandLinkHost.AddServiceEndpoint(typeof(IPortCommandLink), new NetTcpBinding(SecurityMode.None), "net.tcp://localhost:7133/PortCommandLink/");
+            portCommandLinkHost.Open();
+
+            Console.WriteLine("engine stand-in ready: http://localhost:7139/vgIvrRemoting/vgServices net.tcp://localhost:7133/PortCommandLink/");
             Thread.Sleep(Timeout.Infinite);
         }
     }
 
-    public class EngineCommandLink : MarshalByRefObject, ICommandLink_GenericAllChannels
+    // one object serves both links, so a port's call variables are the same through either
+    [ServiceBehavior(InstanceContextMode = InstanceContextMode.Single, ConcurrencyMode = ConcurrencyMode.Multiple)]
+    public class EngineCommandLink : MarshalByRefObject, ICommandLink_GenericAllChannels, IPortCommandLink
     {
         // call variables of each line: line id -> (name -> value)
         private readonly Dictionary<int, Dictionary<string, string>> rvByLine = new Dictionary<int, Dictionary<string, string>>();
@@ -67,12 +75,24 @@ namespace EngineStandIn
         // an RV list reads [name]{value}[name2]{value2}
         public string RvSet_RvList(int iLineId, string sRvList)
         {
+            StoreRvList(iLineId, sRvList);
+            return Log("RvSet_RvList", iLineId, sRvList);
+        }
+
+        // a program's result is an RV list that becomes the port's call variables
+        public string Run_ResultReturn(int iLineId, string sResult)
+        {
+            StoreRvList(iLineId, sResult);
+            return Log("Run_ResultReturn", iLineId, sResult);
+        }
+
+        private void StoreRvList(int iLineId, string sRvList)
+        {
             lock (rvByLine)
             {
                 foreach (Match m in Regex.Matches(sRvList, @"\[([^\]]*)\]\{([^}]*)\}"))
                     Rv(iLineId)[m.Groups[1].Value] = m.Groups[2].Value;
             }
-            return Log("RvSet_RvList", iLineId, sRvList);
         }
 
         public string RvGet(int iLineId, string sRV)
@@ -128,7 +148,6 @@ namespace EngineStandIn
         public string Record_Start(int iLineId, string sSoundFile, int iPlayBeep, string sOptions) { return Log("Record_Start", iLineId, sSoundFile, iPlayBeep, sOptions); }
         public string Record_2Lines_Start(int iLineId, int iLineId1, int iLineId2, string sSoundFile, string sOptions) { return Log("Record_2Lines_Start", iLineId, iLineId1, iLineId2, sSoundFile, sOptions); }
         public string Record_Stop(int iLineId) { return Log("Record_Stop", iLineId); }
-        public string Run_ResultReturn(int iLineId, string sResult) { return Log("Run_ResultReturn", iLineId, sResult); }
         public string Script_Goto(int iLineId, string sDestScript) { return Log("Script_Goto", iLineId, sDestScript); }
         public string Script_Goto(int iLineId, string sDestScript, string sDestModule) { return Log("Script_Goto", iLineId, sDestScript, sDestModule); }
         public string Script_Goto(int iLineId, string sDestScript, string sDestModule, string sRvList) { return Log("Script_Goto", iLineId, sDestScript, sDestModule, sRvList); }
@@ -160,6 +179,10 @@ namespace EngineStandIn
         public string Vm_Event(int iLineId, string sEvent, string sVmbId, string sParam1, string sParam2, string sParam3) { return Log("Vm_Event", iLineId, sEvent, sVmbId, sParam1, sParam2, sParam3); }
         public string Vm_ForwardMsg(int iLineId, string sVmbId, string sFileName) { return Log("Vm_ForwardMsg", iLineId, sVmbId, sFileName); }
         public int Process_RequestTaskKill(int iLineId, int iPID, int iProcessHandle) { Log("Process_RequestTaskKill", iLineId, iPID, iProcessHandle); return 0; }
+        public string SpeechRecognize_Start(int iPort, int iActionID, string sMsgBodyDefineGrammar, string sMsgBodyRecognize, string sOptionsXML) { return Log("SpeechRecognize_Start", iPort, iActionID, sMsgBodyDefineGrammar, sMsgBodyRecognize, sOptionsXML); }
+        public string SpeechRecognize_Stop(int iPort, int iActionID, string sOptionsXML) { return Log("SpeechRecognize_Stop", iPort, iActionID, sOptionsXML); }
+        public int Events_Subscribe(int iPort, string sClientName, string sEventsList) { Log("Events_Subscribe", iPort, sClientName, sEventsList); return 0; }
+        public int Events_Unsubscribe(int iPort, string sClientName, string sEventsList) { Log("Events_Unsubscribe", iPort, sClientName, sEventsList); return 0; }
         public int conf_create(string iLineId_New1, string sPartyType_New1, string iLineId_New2, string sPartyType_New2, string iLineId_New3, string sPartyType_New3, string sOptions) { Log("conf_create", iLineId_New1, sPartyType_New1, iLineId_New2, sPartyType_New2, iLineId_New3, sPartyType_New3, sOptions); return 0; }
         public int conf_add(string iLineId_InConf, string iLineId_New, string sPartyType_New, string sOptions) { Log("conf_add", iLineId_InConf, iLineId_New, sPartyType_New, sOptions); return 0; }
         public int conf_remove(string iLineId_ToRemove, string sOptions) { Log("conf_remove", iLineId_ToRemove, sOptions); return 0; }

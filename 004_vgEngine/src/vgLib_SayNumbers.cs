@@ -394,10 +394,10 @@ namespace vgEngine
 
             while (sNumber != "")
             {
-                //take 3 characters from right
-                if (sNumber.Length >= 3)
+                //take max 3 characters from right
+                string sToCut = sNumber.Length >= 3 ? sNumber.Substring(sNumber.Length - 3) : sNumber;
                 {
-                    string sHunds = hundreds2wav(sNumber.Substring(sNumber.Length - 3));
+                    string sHunds = hundreds2wav(sToCut);
                     if (sHunds != "")
                     {
                         if (nNumbreaker > 1)

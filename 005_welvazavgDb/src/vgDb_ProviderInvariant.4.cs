@@ -7,31 +7,6 @@ namespace welvaza.vgDb
 {
 	public partial class vgDb_ProviderInvariant
 	{
-		private DbConnection conn_Main;
-		private DbCommand cmd_CallTrack_Insert;
-		private DbCommand cmd_CallTrack_Update;
-		private DbCommand cmd_CallTrack_GetHistory_BasedOnID;
-		private DbCommand cmd_CallTrack_GetHistory_BasedOnGUID;
-		private DbCommand cmd_UpdateDateAndRetries;
-		private DbCommand cmd_UpdateDateRetries_Oracle_1;
-		private DbCommand cmd_UpdateDateRetries_Oracle_2;
-		private DbCommand cmd_UpdateDateRetries_Oracle_Commit;
-		private DbCommand cmd_FindNextCall_Stage1_AnyPort;
-		private DbCommand cmd_FindNextCall_Stage1_SpecificPort;
-		private DbCommand cmd_FindNextCall_Stage2_ID;
-		private DbCommand cmd_FindNextCall_Stage2_GUID;
-		private DbCommand cmd_FindNextCall_Stage2_StandardActivationCheck;
-		private DbCommand cmd_DeleteOneCall;
-		private DbCommand cmd_DeleteOneCall_Oracle_1;
-		private DbCommand cmd_DeleteOneCall_Oracle_2;
-		private DbCommand cmd_DeleteAll_Queue;
-		private DbCommand cmd_DeleteAll_CallTrack;
-		private DbCommand cmd_Delete_Commit;
-		private DbCommand cmd_PortSelectList_Insert;
-		private Guid guidRandomAtInit;
-		public bool is_Oracle;
-		public bool not_Oracle;
-		public string zConfigXml_sDialer_OutDialQue_PortToUse_LinkField;
 
 		/// <summary>
 		/// Creates and parameterizes every queue, calltrack and delete command on conn_Main.

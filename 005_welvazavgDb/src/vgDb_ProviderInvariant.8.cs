@@ -603,7 +603,6 @@ namespace welvaza.vgDb
 
         public delegate void NextCallForLineRetrieved_Delegate(object sender, EventArgsNextOutboundCall e);
 
-        public delegate void TraceCurrentProcessInfo_Delegate();
 
 
         /// <summary>
@@ -793,9 +792,6 @@ namespace welvaza.vgDb
             }
         }
 
-        public delegate void LogError_Delegate(int iLineId, string strLog);
-        public delegate void LogTrace_Delegate(int iTraceLevel, int iLineId, string strLog);
-        public delegate void LogExceptionError_Delegate(int iLineId, string strLog, ref Exception Ex);
 
         public delegate void InsertListProgress_Delegate(int iInsertOK, int iInsertError);
         public delegate void InsertListCompleted_Delegate(int iInsertOK, int iInsertError);

@@ -31,14 +31,11 @@ namespace welvaza.vgDb
         // events ------------
 
         // called when inserting lists
-        public delegate void InsertListProgress_Delegate( int iRunStatus, int iProgress );
         public event InsertListProgress_Delegate InsertListProgress;
 
-        public delegate void InsertListCompleted_Delegate( int iRunStatus, int iInsertedCount );
         public event InsertListCompleted_Delegate InsertListCompleted;
 
         // Called when a next call is retrieved
-        public delegate void NextCallForLineRetrieved_Delegate(int iPortNum, ref vgServicesInterfaces.CallQueElem ptrCallObject);
         public event NextCallForLineRetrieved_Delegate FindCallCompleted;
 
 

@@ -398,7 +398,7 @@ namespace welvaza.vgDb
         oThisOutCall.strPortSelection = ExtractXmlSectionFromStr(sDialInstructions_InclCallerAndContact,"PortSelection");
         oThisOutCall.strCampaignName  = ExtractXmlSectionFromStr(sDialInstructions_InclCallerAndContact,"CampaignName");
 
-        // A missing or unreadable Scheduler gives 0.
+        // A missing, unreadable or negative Scheduler gives 0.
         String scheduler = ExtractXmlSectionFromStr(sDialInstructions_InclCallerAndContact,"Scheduler");
         try
         {
@@ -408,7 +408,7 @@ namespace welvaza.vgDb
             oThisOutCall.iScheduler = Convert.ToInt32(scheduler);
             if(oThisOutCall.iScheduler < 0)
             {
-              oThisOutCall.iCallPriority = 0;
+              oThisOutCall.iScheduler = 0;
             }
           }
 

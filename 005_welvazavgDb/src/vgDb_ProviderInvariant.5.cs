@@ -50,7 +50,7 @@ namespace welvaza.vgDb
 
 				#region create additional options to send to MakeCall command to set CallerId
 				// Stays empty unless a caller-id number is given, in which case a single CallerId
-				// element is appended.
+				// element is appended; it goes to @strOptions after the call options.
 				string sAdditionalOptions = "";
 				#endregion
 
@@ -236,7 +236,7 @@ namespace welvaza.vgDb
 
                 // The strings from here on are passed as given, including null.
                 cmdCQ.Parameters["@strRV"].Value = oOutCallData.sOutCallRVs;
-                cmdCQ.Parameters["@strOptions"].Value = oOutCallData.strCallOptions;
+                cmdCQ.Parameters["@strOptions"].Value = oOutCallData.strCallOptions + sAdditionalOptions;
                 cmdCQ.Parameters["@strEscalationCalls"].Value = oOutCallData.strEscalationCalls;
 
                 

@@ -479,9 +479,8 @@ namespace welvaza.vgDb
                         // Blank entries are skipped. For example, "1, ,2;" yields 2 inserts.
                         if (!String.IsNullOrEmpty(strPort))
                         {
-                            // The port is bound as the trimmed string; any conversion to a number
-                            // is left to the provider.
-                            cmd.Parameters["@iPortNumber"].Value = strPort;
+                            // The port is bound as a number, as the Int32 parameter needs.
+                            cmd.Parameters["@iPortNumber"].Value = Convert.ToInt32(strPort);
                             try
                             {
                                 cmd.ExecuteNonQuery();
@@ -679,8 +678,10 @@ namespace welvaza.vgDb
             sb.Append("[");
             while (reader.Read())
             {
+                if (sb[sb.Length - 1] == '}')
+                    sb.Append(",");
                 sb.Append("{");
-                //each row begins with '{'
+                //each row begins with '{', after a ',' from the row before
 
                 for (int jj = 0; jj < reader.FieldCount; jj++)
                 {
@@ -695,7 +696,7 @@ namespace welvaza.vgDb
                     }
 
                 }
-                sb.Append("},");
+                sb.Append("}");
                 //each row ends with '}'
             }
             sb.Append("]");

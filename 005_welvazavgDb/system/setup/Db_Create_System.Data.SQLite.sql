@@ -1,0 +1,50 @@
+CREATE TABLE callque (
+    ID INTEGER PRIMARY KEY AUTOINCREMENT,
+    GUID GUID,
+    PhoneNumber TEXT,
+    PhoneNumberPrefix TEXT,
+    ActivateTime DATETIME,
+    TimeStart_Mon INTEGER, TimeStart_Tue INTEGER, TimeStart_Wed INTEGER, TimeStart_Thu INTEGER, TimeStart_Fri INTEGER, TimeStart_Sat INTEGER, TimeStart_Sun INTEGER,
+    TimeStop_Mon INTEGER, TimeStop_Tue INTEGER, TimeStop_Wed INTEGER, TimeStop_Thu INTEGER, TimeStop_Fri INTEGER, TimeStop_Sat INTEGER, TimeStop_Sun INTEGER,
+    CampaignName TEXT,
+    Scheduler INTEGER,
+    Priority INTEGER,
+    OnAnswerLive TEXT,
+    OnAnswerMachine TEXT,
+    OnAnswerFax TEXT,
+    OnNotAnswered TEXT,
+    OnRetriesExhausted TEXT,
+    AnswerTimeout INTEGER,
+    RetriesLeft INTEGER,
+    RetriesDelay INTEGER,
+    RV TEXT,
+    CallOptions TEXT,
+    EscalationCalls TEXT
+);
+CREATE TABLE porttouse (
+    CallID INTEGER,
+    CallGUID GUID,
+    PortNumber INTEGER,
+    ActivateTime DATETIME,
+    CampaignName TEXT,
+    Scheduler INTEGER,
+    Priority INTEGER,
+    TimeStart_Mon INTEGER, TimeStart_Tue INTEGER, TimeStart_Wed INTEGER, TimeStart_Thu INTEGER, TimeStart_Fri INTEGER, TimeStart_Sat INTEGER, TimeStart_Sun INTEGER,
+    TimeStop_Mon INTEGER, TimeStop_Tue INTEGER, TimeStop_Wed INTEGER, TimeStop_Thu INTEGER, TimeStop_Fri INTEGER, TimeStop_Sat INTEGER, TimeStop_Sun INTEGER
+);
+CREATE TABLE calltrack (
+    ID INTEGER PRIMARY KEY AUTOINCREMENT,
+    QueID INTEGER,
+    QueGUID GUID,
+    ContactNumber TEXT,
+    ContactName TEXT,
+    ContactData1 TEXT,
+    ContactData2 TEXT,
+    CampaignName TEXT,
+    TimeLoaded DATETIME,
+    TimeScheduled DATETIME,
+    RetriesLeft INTEGER,
+    RetriesDelay INTEGER,
+    InReport INTEGER,
+    History TEXT
+);

@@ -13,7 +13,7 @@ namespace BackEnd.Tests
         private readonly List<string> traces = new List<string>();
         private readonly vgEngine.vgLib_SayNumbers sayNumbers = new vgEngine.vgLib_SayNumbers();
 
-        public void trace_vgLib_SayNumbers(string sMessage)
+        void IvgLibSayNumbers_Host.trace_vgLib_SayNumbers(string sMessage)
         {
             traces.Add(sMessage);
         }

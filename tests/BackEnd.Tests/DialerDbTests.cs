@@ -64,6 +64,7 @@ namespace BackEnd.Tests
                 Assert.Equal(new List<string> { "", "Carl", "Ann", "", "" }, dialer.Rows("SELECT ContactName FROM calltrack ORDER BY ID"));
                 Assert.Equal("6", dialer.Scalar("SELECT COUNT(*) FROM porttouse"));
                 Assert.Empty(Directory.GetFiles(sFolder));
+                Directory.Delete(sFolder);
             }
         }
 

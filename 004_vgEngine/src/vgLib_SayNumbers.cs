@@ -124,6 +124,7 @@ namespace vgEngine
                     case Function_Date_Time_MidDateLongTime:
                         return DateTimeMidDateLongTime(sDigitStringIn);
                     case Function_Date_Time_LongTime:
+                    case Function_Time_HH_NN_SS_AMPM:
                         return DateTimeLongTime(sDigitStringIn);
                     default:
                         // An unknown format name is not an error: the input is spoken digit by
@@ -184,7 +185,6 @@ namespace vgEngine
         /// <summary>
         /// This list is what OptionsSupportedGet serializes for callers, and each first argument
         /// must equal a case label in Number_To_WavList or that option falls through to Digits.
-        /// "Time - HH:NN:SS AM/PM" is listed here but has no case label, so it is spoken as digits.
         /// </summary>
         private SayNumber_WavGenerateFn_Details[] zSayNumberFunctionsInformation = new SayNumber_WavGenerateFn_Details[] { new SayNumber_WavGenerateFn_Details("Digits", "Say the digits in the number", "Digits to be spoken"), new SayNumber_WavGenerateFn_Details("Number", "Say the number", "Number to be spoken"), new SayNumber_WavGenerateFn_Details("Place", "Say the place number", "Place number to be spoken"), new SayNumber_WavGenerateFn_Details("Number - comma as decimal", "Say the number", "Number to be spoken"), new SayNumber_WavGenerateFn_Details("Amount - Dollars", "Say the amount in dollars only", "Amount"), new SayNumber_WavGenerateFn_Details("Amount - Dollars And Cents", "Say the amount in dollars and cents", "Amount"), new SayNumber_WavGenerateFn_Details("Amount - Cents", "Amount to say is given in cents", "Amount in cents"), new SayNumber_WavGenerateFn_Details("Date - MMDD", "Say month and day of month", "MMDD or MM/DD"), new SayNumber_WavGenerateFn_Details("Date - MMDD - DM", "Say day of month and month", "MMDD or MM/DD"), new SayNumber_WavGenerateFn_Details("Date - DDMM", "Say day of month and month", "DDMM or DD/MM:"), new SayNumber_WavGenerateFn_Details("Date - DDMM - MD", "Say month and day of month", "DDMM or DD/MM"), new SayNumber_WavGenerateFn_Details("Date - MMDDYYYY", "Say month, day, year", "MMDDYYYY or MM/DD/YYYY"), new SayNumber_WavGenerateFn_Details("Date - MMDDYYYY - DMY", "Say day, month, year", "MMDDYYYY or MM/DD/YYYY"), new SayNumber_WavGenerateFn_Details("Date - DDMMYYYY", "Say day, month, year", "DDMMYYYY or DD/MM/YYYY"), new SayNumber_WavGenerateFn_Details("Date - DDMMYYYY - MDY", "Say month, day, year", "DDMMYYYY or DD/MM/YYYY"), new SayNumber_WavGenerateFn_Details("Time am/pm - HHNN", "Say the hour and minute in am/pm format", "Time in format HHNN or HH:NN"), new SayNumber_WavGenerateFn_Details("Time 24 hour - HHNN", "Say the hour and minute in 24 hour format", "HHNN or HH:NN"), new SayNumber_WavGenerateFn_Details("Date & Time - MMDDHHNN", "Say the month, day then hour and minute AM/PM", "MMDDHHNN or MM/DD, HH:NN"), new SayNumber_WavGenerateFn_Details("Date & Time - DDMMHHNN", "Say the month, day then hour and minute AM/PM", "DDMMHHNN or DD/MM, HH:NN"), new SayNumber_WavGenerateFn_Details("Date & Time - MSSQL format", "Say the month, day then hour and minute AM/PM", "YYYY-M-D HH:NN:SS"), new SayNumber_WavGenerateFn_Details("Date & Time - international format (ISO 8601)", "Say the month, day then hour and minute AM/PM", "YYYY-M-D HH:NN:SS"), new SayNumber_WavGenerateFn_Details("Date & Time - SQL Long Date & Time", "Say the month, day then hour and minute AM/PM", "M/D/YYYY H:NN:SS AM/PM"), new SayNumber_WavGenerateFn_Details("mmmddyyyy from M/D/YYYY TTTT", "Say the month, day, year", "M/D/YYYY H:NN:SS AM/PM"), new SayNumber_WavGenerateFn_Details("ddmmmyyyy from D/M/YYYY TTTT", "Say the day, month, year", "D/M/YYYY H:NN:SS AM/PM"), new SayNumber_WavGenerateFn_Details("mmmdd from M/D/YYYY TTTT", "Say the month, day", "M/D/YYYY H:NN:SS AM/PM"), new SayNumber_WavGenerateFn_Details("ddmmm from D/M/YYYY TTTT", "Say the day, month", "M/D/YYYY H:NN:SS AM/PM"), new SayNumber_WavGenerateFn_Details("hhnn AM/PM from DDDD hh:mm[ss:mmm]AMPM", "Say the hour and minute in am/pm format", "M/D/YYYY H:NN:SS AM/PM"), new SayNumber_WavGenerateFn_Details("hhnn 24hour from DDDD hh:mm[ss:mmm] (24h)", "Say the hour and minute in 24 hour format", "M/D/YYYY H:NN:SS AM/PM"), new SayNumber_WavGenerateFn_Details("Date & Time - Mid Date, Long Time", "Say the month, day then hour and minute AM/PM", "D-MMM-YY HH:NN:SS AM/PM"), new SayNumber_WavGenerateFn_Details("Date & Time - Long Time", "Say the hour and minute AM/PM", "HH:NN:SS AM/PM"), new SayNumber_WavGenerateFn_Details("Time - HH:NN:SS AM/PM", "Say hour and minute AM/PM", "HH:NN:SS AM/PM") };
 
@@ -426,7 +426,7 @@ namespace vgEngine
                     wav = wavlist;
             }
             else
-                wav = wavlist + ",point.wav," + sDeczWav;
+                wav = (wavlist == "" ? "0.wav" : wavlist) + ",point.wav," + sDeczWav;
 
             if (nSignNumber == 1)
                 wav = "minus.wav," + wav;
@@ -841,9 +841,13 @@ namespace vgEngine
             {
                 MM = "0" + MM;
             }
-            // The day is taken as two characters after the second '-', so a single-digit day such
-            // as "2024-3-5 09:30" picks up "5 " with the space, which gives "place5 .wav".
-            DD = sA[2].Substring(0, 2);
+            // The day is taken as two characters after the second '-', less a trailing space, and
+            // padded like the month, so "2024-3-5 09:30" gives "place05.wav".
+            DD = sA[2].Substring(0, 2).Trim();
+            if (DD.Length == 1)
+            {
+                DD = "0" + DD;
+            }
 
 
             sA = arg1.ToString().Split(':');
@@ -978,7 +982,7 @@ namespace vgEngine
             }
 
             sA = arg1.ToString().Split(':');
-            HH = sA[0].Substring(sA[0].Length - 2);
+            HH = sA[0].Substring(sA[0].Length - 2).Trim();
             if (HH.Length == 1)
             {
                 HH = "0" + HH;
@@ -1235,7 +1239,7 @@ namespace vgEngine
             string NN = "";
             string sTimeTemp = "";
 
-            if (arg1.Length < 15)
+            if (arg1.Length < 11)
             {
                 return "";
             }
@@ -1290,6 +1294,10 @@ namespace vgEngine
                 if (hundredsDigitPart.Length == 0)
                 {
                     return tensDigitsPart;
+                }
+                else if (tensDigitsPart.Length == 0)
+                {
+                    return hundredsDigitPart;
                 }
                 else
                 {

@@ -65,6 +65,19 @@ namespace BackEnd.Tests
             Assert.Equal("1.wav,thousand.wav,2.wav,hundred.wav,30.wav,4.wav,point.wav,5.wav", sayNumbers.Number_To_WavList("1.234,5", "Number - comma as decimal"));
         }
 
+        // Each mended format, on input of the shape that its own sInput text gives.
+        [Theory]
+        [InlineData("Number", "2500", "2.wav,thousand.wav,5.wav,hundred.wav")]
+        [InlineData("Number - comma as decimal", "0,5", "0.wav,point.wav,5.wav")]
+        [InlineData("Date & Time - MSSQL format", "2026-1-5 09:05:00", "month01.wav,place05.wav,9.wav,0.wav,5.wav,am.wav")]
+        [InlineData("Date & Time - SQL Long Date & Time", "11/15/2024 9:45:00 AM", "month11.wav,place15.wav,9.wav,40.wav,5.wav,am.wav")]
+        [InlineData("Date & Time - Long Time", "10:30:00 AM", "10.wav,30.wav,am.wav")]
+        [InlineData("Time - HH:NN:SS AM/PM", "05:45:10 PM", "5.wav,40.wav,5.wav,pm.wav")]
+        public void SpeaksEachFormatOfItsDocumentedShape(string sFormat, string sValue, string sWavList)
+        {
+            Assert.Equal(sWavList, sayNumbers.Number_To_WavList(sValue, sFormat));
+        }
+
         [Fact]
         public void RefusedInputGivesNoSoundFiles()
         {

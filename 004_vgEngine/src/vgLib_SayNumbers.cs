@@ -418,15 +418,13 @@ namespace vgEngine
                 nNumbreaker++;
             }
 
-            if (sDeczWav == "")
-            {
-                if (wavlist == "")
-                    wav = "0.wav";
-                else
-                    wav = wavlist;
-            }
+            if (wavlist == "")
+                wav = "0.wav";
             else
-                wav = (wavlist == "" ? "0.wav" : wavlist) + ",point.wav," + sDeczWav;
+                wav = wavlist;
+
+            if (sDeczWav != "")
+                wav = wav + ",point.wav," + sDeczWav;
 
             if (nSignNumber == 1)
                 wav = "minus.wav," + wav;

@@ -715,7 +715,7 @@ internal unsafe partial class Module1
     [SuppressUnmanagedCodeSecurity]
     internal static extern sbyte* rhv(sbyte* p0, int p1);
 
-    [DllImport("LIBAPR-1.DLL", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [DllImport("MSVCR120.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern int isspace(int p0);
@@ -769,12 +769,18 @@ internal unsafe partial class Module1
     internal static extern uint strtoul(sbyte* p0, sbyte** p1, int p2);
 
     /// <summary>
-    /// Indexes 0, 1 and 2 give stdin, stdout and stderr.
+    /// Indexes 0, 1 and 2 give stdin, stdout and stderr, from the runtime's own stream table.
     /// </summary>
+    internal static _iobuf* __acrt_iob_func(uint p0)
+    {
+        _iobuf* result = __iob_func() + p0;
+        return result;
+    }
+
     [DllImport("MSVCR120.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    internal static extern _iobuf* __acrt_iob_func(uint p0);
+    internal static extern _iobuf* __iob_func();
 
     /// <summary>
     /// A generic header field is only sent once its property has been added here.
@@ -943,7 +949,7 @@ internal unsafe partial class Module1
     [SuppressUnmanagedCodeSecurity]
     internal static extern int SystemTimeToFileTime(_SYSTEMTIME* p0, _FILETIME* p1);
 
-    [DllImport("KERNEL32.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [DllImport("MSVCR120.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern void free(void* p0);
@@ -1315,7 +1321,7 @@ internal unsafe partial class Module1
     /// The argument must be EOF or a value from 0 to 255, so an sbyte such as -23 is passed as 233;
     /// other negative values are undefined. The same holds for isspace, isprint and tolower.
     /// </summary>
-    [DllImport("LIBAPR-1.DLL", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [DllImport("MSVCR120.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern int toupper(int p0);
@@ -1651,7 +1657,7 @@ internal unsafe partial class Module1
     [SuppressUnmanagedCodeSecurity]
     internal static extern int strncmp(sbyte* p0, sbyte* p1, uint p2);
 
-    [DllImport("KERNEL32.dll", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+    [DllImport("SHLWAPI.dll", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern int PathFileExistsA(sbyte* p0);
@@ -1705,7 +1711,7 @@ internal unsafe partial class Module1
     /// DbgHelp functions are single-threaded, so calls from several threads must be serialized. p2
     /// must be a file handle opened for writing.
     /// </summary>
-    [DllImport("KERNEL32.dll", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+    [DllImport("DBGHELP.dll", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern int MiniDumpWriteDump(void* p0, uint p1, void* p2, _MINIDUMP_TYPE p3, _MINIDUMP_EXCEPTION_INFORMATION* p4, _MINIDUMP_USER_STREAM_INFORMATION* p5, _MINIDUMP_CALLBACK_INFORMATION* p6);
@@ -1744,7 +1750,7 @@ internal unsafe partial class Module1
     /// <summary>
     /// Released with CoTaskMemFree, not free or HeapFree.
     /// </summary>
-    [DllImport("KERNEL32.dll", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+    [DllImport("OLE32.dll", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern void* CoTaskMemAlloc(uint p0);
@@ -2197,7 +2203,7 @@ internal unsafe partial class Module1
     [SuppressUnmanagedCodeSecurity]
     internal static extern uint wcstombs(sbyte* p0, char* p1, uint p2);
 
-    [DllImport("LIBAPR-1.DLL", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [DllImport("MSVCR120.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern int tolower(int p0);
@@ -2490,7 +2496,7 @@ internal unsafe partial class Module1
     /// <summary>
     /// Never returns.
     /// </summary>
-    [DllImport("LIBAPR-1.DLL", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [DllImport("MSVCR120.dll", EntryPoint = "?terminate@@YAXXZ", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern void terminate();

@@ -254,10 +254,9 @@ namespace vgEngine
                     myHost.trace_vgLib_SayNumbers("sNumber()defofr decimal point=" + sNumber);
                 }
 
-                // This runs after the decimal split, so "-.5" leaves an empty integer part, and
-                // Substring(0, 1) then throws; the exception is caught below and the method
-                // returns "".
-                if (sNumber.Substring(0, 1) == "-")
+                // This runs after the decimal split, so ".5" or an empty input leaves an empty
+                // integer part, which has no sign and is spoken as "0.wav" below.
+                if (sNumber.StartsWith("-"))
                 {
                     nSignNumber = 1;
                     sNumber = sNumber.Substring(1, sNumber.Length - 1);
@@ -333,19 +332,19 @@ namespace vgEngine
         }
         private string Place(string arg1)
         {
-            // Input must parse as an integer, or Convert throws; values up to 31 use a dedicated
-            // ordinal clip, larger ones fall back to the cardinal number.
+            // Input must parse as an integer, or Convert throws; values from 0 to 31 use a
+            // dedicated ordinal clip, others fall back to the cardinal number.
             int iPlaceValue = Convert.ToInt32(arg1);
-            if (iPlaceValue <= 9)
+            if (iPlaceValue >= 0 && iPlaceValue <= 9)
             {
                 // Single-digit values are zero-padded to match the two-digit clip names used by
-                // the date formatters, such as "place05.wav" for input "5". Input already written
-                // "05" would become "place005.wav".
-                return "place0" + arg1 + ".wav";
+                // the date formatters, such as "place05.wav" for input "5" or "05". A negative
+                // value goes to Number.
+                return "place0" + iPlaceValue + ".wav";
             }
-            else if (iPlaceValue <= 31)
+            else if (iPlaceValue > 9 && iPlaceValue <= 31)
             {
-                return "place" + arg1 + ".wav";
+                return "place" + iPlaceValue + ".wav";
             }
 
             return Number(arg1);
@@ -382,7 +381,7 @@ namespace vgEngine
                 sNumber = sNumber.Substring(0, iDecimalPlacePos - 1);
             }
 
-            if (sNumber.Substring(0, 1) == "-")
+            if (sNumber.StartsWith("-"))
             {
                 nSignNumber = 1;
                 sNumber = sNumber.Substring(1);
@@ -920,13 +919,15 @@ namespace vgEngine
             NN = sA[1];
 
             // The comparison is case-sensitive, so only an uppercase "PM" suffix moves the hour to
-            // 24-hour form, which TimeHHNN then converts back with its own am/pm.
+            // 24-hour form, which TimeHHNN then converts back with its own am/pm; 12 AM becomes 00.
             if (0 == string.Compare(arg1.ToString().Substring(arg1.Length - 2), "PM", false))
             {
                 int iHH;
                 if (int.TryParse(HH, out iHH) && iHH < 12)
                     HH = (iHH + 12).ToString();
             }
+            else if (HH == "12" && 0 == string.Compare(arg1.ToString().Substring(arg1.Length - 2), "AM", false))
+                HH = "00";
 
             // Trimming handles a one-digit hour taken with its leading space, such as " 9", before
             // it is padded to two digits.
@@ -995,6 +996,8 @@ namespace vgEngine
                 if (int.TryParse(HH, out iHH) && iHH < 12)
                     HH = (iHH + 12).ToString();
             }
+            else if (HH == "12" && 0 == string.Compare(arg1.ToString().Substring(arg1.Length - 2), "AM", false))
+                HH = "00";
 
             HH = HH.Trim(' ');
 
@@ -1248,10 +1251,12 @@ namespace vgEngine
 
             int iHH = Convert.ToInt32(HH);
 
-            // Only the last two characters are checked, case-insensitively, for "pm"; the hour is
-            // converted to 24-hour form because TimeHHNN derives am/pm itself.
+            // Only the last two characters are checked, case-insensitively, for "pm" or "am"; the
+            // hour is converted to 24-hour form because TimeHHNN derives am/pm itself.
             if (arg1.Substring(arg1.Length - 2).ToLowerInvariant().Contains("pm") && iHH < 12)
                 iHH += 12;
+            else if (arg1.Substring(arg1.Length - 2).ToLowerInvariant().Contains("am") && iHH == 12)
+                iHH = 0;
 
             HH = HH.Trim(' ');
 

@@ -73,6 +73,11 @@ namespace BackEnd.Tests
         [InlineData("Date & Time - SQL Long Date & Time", "11/15/2024 9:45:00 AM", "month11.wav,place15.wav,9.wav,40.wav,5.wav,am.wav")]
         [InlineData("Date & Time - Long Time", "10:30:00 AM", "10.wav,30.wav,am.wav")]
         [InlineData("Time - HH:NN:SS AM/PM", "05:45:10 PM", "5.wav,40.wav,5.wav,pm.wav")]
+        [InlineData("Number", ".5", "0.wav,point.wav,5.wav")]
+        [InlineData("Number - comma as decimal", ",5", "0.wav,point.wav,5.wav")]
+        [InlineData("Date & Time - SQL Long Date & Time", "1/5/2024 12:30:00 AM", "month01.wav,place05.wav,12.wav,30.wav,am.wav")]
+        [InlineData("Date & Time - Mid Date, Long Time", "5-Jan-24 12:30:00 AM", "month01.wav,place05.wav,12.wav,30.wav,am.wav")]
+        [InlineData("Date & Time - Long Time", "12:30:00 AM", "12.wav,30.wav,am.wav")]
         public void SpeaksEachFormatOfItsDocumentedShape(string sFormat, string sValue, string sWavList)
         {
             Assert.Equal(sWavList, sayNumbers.Number_To_WavList(sValue, sFormat));
@@ -81,7 +86,6 @@ namespace BackEnd.Tests
         [Fact]
         public void RefusedInputGivesNoSoundFiles()
         {
-            Assert.Equal("", sayNumbers.Number_To_WavList("", "Number"));
             Assert.Equal("", sayNumbers.Number_To_WavList("12", "Date - MMDD"));
         }
     }

@@ -7,6 +7,7 @@ using System.Threading;
 using System.Data.SqlClient;
 using System.Data.Common;
 using System.Diagnostics;
+using System.Globalization;
 
 using vgServicesInterfaces;
 
@@ -46,6 +47,7 @@ namespace welvaza.vgDb
                     return "ERROR: mtx_database_access not acquired in Db_Insert_List";
                 }
                 trace(8, 0, "      db    api_proceeding Db_Insert_List");
+                sw.Start();
 
                 iBulkInsert_InsertCounter = 0;
 
@@ -63,7 +65,7 @@ namespace welvaza.vgDb
                         // create insert sql based on the oOutCall parameters
                         string sql_A = "INSERT INTO callque (GUID, PhoneNumber, PhoneNumberPrefix, ActivateTime, TimeStart_Mon, TimeStart_Tue, TimeStart_Wed, TimeStart_Thu, TimeStart_Fri, TimeStart_Sat, TimeStart_Sun, TimeStop_Mon, TimeStop_Tue, TimeStop_Wed, TimeStop_Thu, TimeStop_Fri, TimeStop_Sat, TimeStop_Sun, CampaignName, Scheduler, Priority, OnAnswerLive, OnAnswerMachine, OnAnswerFax, OnNotAnswered, OnRetriesExhausted, AnswerTimeout, RetriesLeft, RetriesDelay,  RV, CallOptions, EscalationCalls) VALUES (";
                         string sql_C = "to_date('" +
-                                oOutCallData.datetimeActivation.ToString("dd-MMM-yyyy HH:mm:ss") +
+                                oOutCallData.datetimeActivation.ToString("dd-MMM-yyyy HH:mm:ss", CultureInfo.InvariantCulture) +
                                 "', 'dd-mon-yyyy hh24:mi:ss'), " + Convert.ToInt32(oOutCallData.datetimeDialWindow_Mon_Start.ToString("Hmm")) +
                                 ", " + Convert.ToInt32(oOutCallData.datetimeDialWindow_Tue_Start.ToString("Hmm"))
                                 + ", " + Convert.ToInt32(oOutCallData.datetimeDialWindow_Wed_Start.ToString("Hmm"))
@@ -128,7 +130,8 @@ namespace welvaza.vgDb
                     catch (Exception ex)
                     {
                         LogExceptionError(0, "      Db_Insert_List", ref ex);
-                        transaction.Commit();
+                        transaction.Rollback();
+                        return "ERROR:" + ex.Message;
                     }
                     return "";
                 }
@@ -139,12 +142,17 @@ namespace welvaza.vgDb
                     string sErrorOut = Db_Insert_PrepareCmdParams(ref cmd_ListInsert, ref cmd_PortSelectList_Insert, ref cmd_CallTrack_Insert, oOutCallData);
 
                     if (!String.IsNullOrEmpty(sErrorOut))
+                    {
+                        transaction.Rollback();
                         return sErrorOut;
+                    }
 
                     iListLoad_ListItemsCount = listDestDetailsToDial.Count;
 
                     cmd_ListInsert.Transaction = transaction;
                     cmd_PortSelectList_Insert.Transaction = transaction;
+                    if (cmd_CallTrack_Insert != null)
+                        cmd_CallTrack_Insert.Transaction = transaction;
 
                     trace(5, 0, "      dial  Db_Insert_List cmd callque   [" + cmd_ListInsert.CommandText + "] ");
                     trace(5, 0, "      dial  Db_Insert_List cmd porttouse [" + cmd_PortSelectList_Insert.CommandText + "] ");
@@ -160,7 +168,7 @@ namespace welvaza.vgDb
                         else
                             trace(5, 0, "WARN  not counted as inserted as " + sErrorInform);
 
-                        if ((iBulkInsert_InsertCounter % 100) == 0)
+                        if (String.IsNullOrEmpty(sErrorInform) && (iBulkInsert_InsertCounter % 100) == 0)
                         {
                             InsertListProgress(iBulkInsert_InsertCounter, 0);
                         }
@@ -177,8 +185,8 @@ namespace welvaza.vgDb
                 catch (Exception ex)
                 {
                     LogExceptionError(0, "      Db_Insert_List", ref ex);
-                    transaction.Commit();
-                    return "";
+                    transaction.Rollback();
+                    return "ERROR:" + ex.Message;
                 }
             }
             catch (Exception ex)
@@ -233,7 +241,7 @@ namespace welvaza.vgDb
                 }
                 trace(8, 0, "      db    api_proceeding Db_RunSql_ExecuteNonQuery");
                 sw.Start();
-                DbCommand cmd_run_sql = conn_Main.CreateCommand();
+                using DbCommand cmd_run_sql = conn_Main.CreateCommand();
                 cmd_run_sql.CommandText = sSql;
 
                 trace(7, -1, "      db    Db_RunSql_ExecuteNonQuery call: " + sSql);
@@ -243,6 +251,7 @@ namespace welvaza.vgDb
             catch (Exception ex)
             {
                 LogExceptionError(0, "Db_RunSql_ExecuteNonQuery_CatchAll", ref ex);
+                return "ERROR:" + ex.Message;
             }
             finally
             {
@@ -290,7 +299,7 @@ namespace welvaza.vgDb
                 trace(8, 0, "      db    api_proceeding Db_RunSql_ExecuteScalar");
                 sw.Start();
 
-                DbCommand dCmd = conn_Main.CreateCommand();
+                using DbCommand dCmd = conn_Main.CreateCommand();
 
                 dCmd.CommandText = sSql;
 
@@ -356,7 +365,7 @@ namespace welvaza.vgDb
                 
                 trace(8, 0, "      db    api_proceeding Db_RunSql_ExecuteReader_ReturnListString ");
                 sw.Start();
-                DbCommand dCmd = conn_Main.CreateCommand();
+                using DbCommand dCmd = conn_Main.CreateCommand();
 
                 dCmd.CommandText = sSql;
 
@@ -433,7 +442,7 @@ namespace welvaza.vgDb
                 }
                 trace(8, 0, "      db    api_proceeding Db_RunSql_ExecuteReader_Json");
                 sw.Start();
-                DbCommand dCmd = conn_Main.CreateCommand();
+                using DbCommand dCmd = conn_Main.CreateCommand();
                 string sJsonOut = "";
 
                 dCmd.CommandText = sSql;
@@ -537,6 +546,7 @@ namespace welvaza.vgDb
             catch (Exception ex)
             {
                 LogExceptionError(0, "Db_Delete_All_Queue_CatchAll", ref ex);
+                return "ERROR:" + ex.Message;
             }
             finally
             {
@@ -604,6 +614,7 @@ namespace welvaza.vgDb
             catch (Exception ex)
             {
                 LogExceptionError(0, "      Db_Delete_All_CallTrack ExecuteNonQuery error.", ref ex);
+                return "ERROR:" + ex.Message;
             }
             finally
             {

@@ -809,7 +809,7 @@ namespace welvaza.vgDb
         var createTablesFileNamePath = System.IO.File.Exists ( sCreateDbFileNamePath_Preferred ) ? sCreateDbFileNamePath_Preferred : sCreateDbFileNamePath_Default;
 
         var sTimeStart = DateTime.Now;
-        var sqlCreateTableStructureCommand = conn.CreateCommand();
+        using var sqlCreateTableStructureCommand = conn.CreateCommand();
 
         try
         {

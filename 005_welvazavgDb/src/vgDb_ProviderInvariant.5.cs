@@ -354,7 +354,7 @@ namespace welvaza.vgDb
             try
             {
                 trace(3, -1, "      Db_TestTables start, provider=" + zConfigXml_sDialer_OutDialQue_sProviderInvariantName + ", dataSource = " + conn.DataSource);
-                DbCommand cmd = conn.CreateCommand();
+                using DbCommand cmd = conn.CreateCommand();
                 try
                 {
                     // The SQLite version probe is informational. Its failure is logged and the

@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.Data.Common;
+using System.Globalization;
 using System.Text;
 
 using welvaza;
@@ -36,7 +37,8 @@ namespace welvaza.vgDb
 
 
             // One transaction is opened for the whole entry. Both branches commit it only after
-            // every insert has returned; if an exception escapes, no commit is reached.
+            // every insert has returned without error; otherwise it is rolled back, at the latest
+            // when it is disposed before the return.
             DbTransaction insert_transaction = conn_Main.BeginTransaction();
             DbCommand cmd_callque_Insert = conn_Main.CreateCommand();
 
@@ -61,7 +63,7 @@ namespace welvaza.vgDb
                     strSqlInsert = strSqlInsert + "('" + Guid.NewGuid().ToString() + "', " +
                         "'" + Db_Oracle_QuoteLiteral(oOutCallData.strPhoneNumber) + "', " +
                         "'" + Db_Oracle_QuoteLiteral(oOutCallData.strPhoneNumberPrefix) + "', " +
-                        "to_date('" + oOutCallData.datetimeActivation.ToString("dd-MMM-yyyy HH:mm:ss") + "', 'dd-mon-yyyy hh24:mi:ss'), " +
+                        "to_date('" + oOutCallData.datetimeActivation.ToString("dd-MMM-yyyy HH:mm:ss", CultureInfo.InvariantCulture) + "', 'dd-mon-yyyy hh24:mi:ss'), " +
                         Convert.ToInt32(oOutCallData.datetimeDialWindow_Mon_Start.ToString("Hmm")).ToString() + ", " +
                         Convert.ToInt32(oOutCallData.datetimeDialWindow_Tue_Start.ToString("Hmm")).ToString() + ", " +
                         Convert.ToInt32(oOutCallData.datetimeDialWindow_Wed_Start.ToString("Hmm")).ToString() + ", " +      //5
@@ -120,10 +122,12 @@ namespace welvaza.vgDb
 
                     cmd_callque_Insert.Transaction = insert_transaction;
                     cmd_PortSelectList_Insert.Transaction = insert_transaction;
+                    if (cmd_CallTrack_Insert != null)
+                        cmd_CallTrack_Insert.Transaction = insert_transaction;
                     trace(15, 0, "      dial  Db_Insert_SingleEntry_default [" + cmd_callque_Insert.CommandText + "] ");
 
                     // This returns an "ERROR:" string instead of throwing when one of its stages
-                    // fails. The commit below still runs in that case.
+                    // fails. The entry is then rolled back, so no half-written rows are kept.
                     strReturn = Db_Insert_callqueAndPortList(
                         ref cmd_callque_Insert,
                         ref cmd_PortSelectList_Insert,
@@ -132,8 +136,13 @@ namespace welvaza.vgDb
                         oOutCallData.strPortSelection,
                         ref insert_transaction);
 
-                    insert_transaction.Commit();  // finish a successful addition
-                    trace(5, 0, "      dial  Db_Insert_SingleEntry_default commit returned");
+                    if (String.IsNullOrEmpty(strReturn))
+                    {
+                        insert_transaction.Commit();  // finish a successful addition
+                        trace(5, 0, "      dial  Db_Insert_SingleEntry_default commit returned");
+                    }
+                    else
+                        insert_transaction.Rollback();
                 }
                 catch (Exception ex)
                 {
@@ -142,6 +151,8 @@ namespace welvaza.vgDb
                 }
             }
 
+            insert_transaction.Dispose();
+            cmd_callque_Insert.Dispose();
             return strReturn;
         }
 
@@ -580,7 +591,7 @@ namespace welvaza.vgDb
                             "RetriesLeft = " + iDialoutRetriesLeft.ToString() +
                             " WHERE GUID='" + guidThisCall.ToString() + "'";
                         sSql2 = "UPDATE callque SET " +
-                            "ActivateTime = to_date('" + dateNextActivateTime.ToString("dd-MMM-yyyy HH:mm:ss") + "', 'dd-mon-yyyy hh24:mi:ss') " +
+                            "ActivateTime = to_date('" + dateNextActivateTime.ToString("dd-MMM-yyyy HH:mm:ss", CultureInfo.InvariantCulture) + "', 'dd-mon-yyyy hh24:mi:ss') " +
                             "WHERE GUID='" + guidThisCall.ToString() + "'";
                     }
                     else
@@ -589,7 +600,7 @@ namespace welvaza.vgDb
                             "RetriesLeft = " + iDialoutRetriesLeft.ToString() +
                             " WHERE ID=" + iDbIdx.ToString();
                         sSql2 = "UPDATE callque SET " +
-                            "ActivateTime = to_date('" + dateNextActivateTime.ToString("dd-MMM-yyyy HH:mm:ss") + "', 'dd-mon-yyyy hh24:mi:ss') " +
+                            "ActivateTime = to_date('" + dateNextActivateTime.ToString("dd-MMM-yyyy HH:mm:ss", CultureInfo.InvariantCulture) + "', 'dd-mon-yyyy hh24:mi:ss') " +
                             "WHERE ID=" + iDbIdx.ToString();
                     }
 
@@ -689,7 +700,7 @@ namespace welvaza.vgDb
                     sb.Append("\"" + reader.GetName(jj).ToLowerInvariant() + "\":");
 
                     //insert quoted JSON value as "FieldValue"
-                    sb.Append("\"" + reader[jj] + "\"");
+                    sb.Append("\"" + Db_Json_EscapeString(reader[jj]) + "\"");
                     if (jj < reader.FieldCount - 1)
                     {
                         sb.Append(",");
@@ -700,6 +711,24 @@ namespace welvaza.vgDb
                 //each row ends with '}'
             }
             sb.Append("]");
+        }
+
+        //escapes a value for use inside a quoted JSON string
+        private static string Db_Json_EscapeString(object objValue)
+        {
+            // A null or DBNull value becomes an empty string. Quotes and backslashes get a
+            // backslash, and control characters are written as \uXXXX, so a newline is \u000a.
+            StringBuilder sb = new StringBuilder();
+            foreach (char c in Convert.ToString(objValue))
+            {
+                if (c == '"' || c == '\\')
+                    sb.Append('\\').Append(c);
+                else if (c < ' ')
+                    sb.Append("\\u").Append(((int)c).ToString("x4"));
+                else
+                    sb.Append(c);
+            }
+            return sb.ToString();
         }
 
         //escapes a value for use inside a quoted Oracle string literal

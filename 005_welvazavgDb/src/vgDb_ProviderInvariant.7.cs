@@ -162,6 +162,7 @@ namespace welvaza.vgDb
 								trace(1, args.Work.iLineId, "ERROR  dial  " + "ex Stage1_AnyPort_ExecuteReader returned error: The Connection is Other");
 							}
 							LogExceptionError(0, "DoWorkFindCall Stage1_AnyPort.ExecuteReader", ref ex);
+							oOutCallData.sError = "ERROR DoWorkFindCall Stage1_AnyPort.ExecuteReader " + ex.Message;
 							// Completes before closing the reader. The caller therefore already
 							// has the (empty) result when cleanup runs.
 							FindCallCompleted(this, eventArgsNextOutboundCall);

@@ -20,8 +20,7 @@ namespace welvaza.vgDb
         {
             // Runs one queued SQL statement on conn_Main. Every failure is caught and logged, so
             // the caller never sees an exception and the queue keeps running.
-            DbCommand cmd_CoreSql;
-            cmd_CoreSql = conn_Main.CreateCommand();
+            using DbCommand cmd_CoreSql = conn_Main.CreateCommand();
             try
             {
                 bool bLogExecution = true;
@@ -230,6 +229,7 @@ namespace welvaza.vgDb
                 LogExceptionError(0, "Db_UpdateCallTrack", ref e);
                 trace(5, -1, "      ex    cmd_CoreSql.CommandText=" + cmd_CoreSql.CommandText);
             }
+            cmd_CoreSql.Dispose();
         }
 
         /// <summary>

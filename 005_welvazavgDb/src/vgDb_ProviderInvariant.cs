@@ -201,21 +201,20 @@ namespace welvaza.vgDb
                 sConfigFileName = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, @"conf\Config.xml");
 
 
-                // A missing config file returns before any defaults or the mutex are set up.
+                // A missing config file is not loaded, so the defaults and the mutex below are
+                // still set up.
                 if (!System.IO.File.Exists(sConfigFileName))
                 {
                     trace(1, -1, "ERROR could not find " + sConfigFileName);
-                    return "";
                 }
                 else
                 {
                     trace(5, -1, "      config.xml location: " + sConfigFileName);
+
+                    // If loading fails, the document stays empty and the node lookup below finds
+                    // nothing.
+                    xmlConfigFile.Load(sConfigFileName);
                 }
-
-
-                // If loading fails, the document stays empty and the node lookup below finds
-                // nothing.
-                xmlConfigFile.Load(sConfigFileName);
 
             }
             catch (Exception ex)
@@ -716,6 +715,7 @@ namespace welvaza.vgDb
             catch (Exception ex)
             {
                 LogExceptionError(0, "Db_Open_CatchAll", ref ex);
+                return "ERROR:" + ex.Message;
             }
             finally
             {
@@ -868,7 +868,7 @@ namespace welvaza.vgDb
 
 
 
-                    DbCommand mycommand_default = this.conn_Main.CreateCommand();
+                    using DbCommand mycommand_default = this.conn_Main.CreateCommand();
                     mycommand_default.CommandText = "SELECT COUNT(*) FROM callque";
                     // Oracle rejects a trailing semicolon in a command, so it is added only when
                     // not in Oracle mode.
@@ -1000,7 +1000,7 @@ namespace welvaza.vgDb
                 DbDataAdapter mydataadapter_default;
 
                 // ------
-                DbCommand mycommand_default = this.conn_Main.CreateCommand();
+                using DbCommand mycommand_default = this.conn_Main.CreateCommand();
                 try
                 {
                     mycommand_default.CommandType = System.Data.CommandType.Text;
@@ -1061,6 +1061,7 @@ namespace welvaza.vgDb
             catch (Exception ex)
             {
                 LogExceptionError(-1, "Db_FillDataSet_CatchAll", ref ex);
+                return "ERROR:" + ex.Message;
 
 
             }

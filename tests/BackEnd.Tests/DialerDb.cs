@@ -11,7 +11,8 @@ namespace BackEnd.Tests
 {
     // Part 005 as the engine drives it: every event subscribed, the config read from
     // conf\Config.xml beside the host, the default provider on a database of its own whose tables
-    // come from the shipped schema.
+    // come from the shipped schema. With no link field there is no Config.xml at all, and the
+    // defaults open data\vgDb.db.
     public class DialerDb : IDisposable
     {
         public readonly vgDb_ProviderInvariant Db = new vgDb_ProviderInvariant();
@@ -32,11 +33,15 @@ namespace BackEnd.Tests
 
         public DialerDb(string sLinkField)
         {
-            string sDbName = "test_" + Guid.NewGuid().ToString("N") + ".db";
-            WriteConfig("<OutDialQue_ADODB_Provider>System.Data.SQLite</OutDialQue_ADODB_Provider>"
-                + "<OutDialQue_Database>" + sDbName + "</OutDialQue_Database>"
-                + "<OutDialQue_ConnectString>Data Source=$DATABASE</OutDialQue_ConnectString>"
-                + "<OutDialQue_PortToUse_LinkField>" + sLinkField + "</OutDialQue_PortToUse_LinkField>");
+            string sDbName = sLinkField == null ? "vgDb.db" : "test_" + Guid.NewGuid().ToString("N") + ".db";
+            File.Delete(InBase("data/" + sDbName));
+            if (sLinkField == null)
+                File.Delete(InBase("conf/Config.xml"));
+            else
+                WriteConfig("<OutDialQue_ADODB_Provider>System.Data.SQLite</OutDialQue_ADODB_Provider>"
+                    + "<OutDialQue_Database>" + sDbName + "</OutDialQue_Database>"
+                    + "<OutDialQue_ConnectString>Data Source=$DATABASE</OutDialQue_ConnectString>"
+                    + "<OutDialQue_PortToUse_LinkField>" + sLinkField + "</OutDialQue_PortToUse_LinkField>");
 
             using (DbConnection conn = DbProviderFactories.GetFactory("System.Data.SQLite").CreateConnection())
             {

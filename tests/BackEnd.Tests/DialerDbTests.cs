@@ -137,6 +137,9 @@ namespace BackEnd.Tests
                 DataSet ds = new DataSet();
                 Assert.Equal("", dialer.Db.Db_FillDataSet("SELECT Result FROM cdr WHERE Port = 4", ref ds));
                 Assert.Equal("busy", ds.Tables[0].Rows[0]["Result"]);
+
+                Assert.Equal("", dialer.Db.Db_RunSql_ExecuteNonQuery("INSERT INTO cdr VALUES (6, 'said \"hi\"' || char(10) || 'C:\\calls')", ""));
+                Assert.Equal(@"[{""port"":""6"",""result"":""said \""hi\""\u000aC:\\calls""}]", dialer.Db.Db_RunSql_ExecuteReader_Json("SELECT Port, Result FROM cdr WHERE Port = 6", ""));
             }
         }
 
@@ -159,6 +162,36 @@ namespace BackEnd.Tests
                 Assert.Equal(0, dialer.Db.Db_SelectCountFromCallQue());
                 Assert.Equal("0", dialer.Scalar("SELECT COUNT(*) FROM porttouse"));
                 Assert.Equal("0", dialer.Scalar("SELECT COUNT(*) FROM calltrack"));
+            }
+        }
+
+        [Fact]
+        public void AFailedInsertSavesNothingAndSaysSo()
+        {
+            using (DialerDb dialer = new DialerDb("ID"))
+            {
+                List<vgDb_ProviderInvariant.clsFullTelNbr> numbers = new List<vgDb_ProviderInvariant.clsFullTelNbr>();
+                for (int i = 0; i < 100; i++)
+                    numbers.Add(new vgDb_ProviderInvariant.clsFullTelNbr { sMid = "300" + i, sPrefix = "" });
+                dialer.Db.InsertListProgress += (iInserted, iErrors) => { throw new IOException("progress display closed"); };
+                Assert.StartsWith("ERROR", dialer.Db.Db_Insert_List(DialerDb.Parse(sEntryBob), numbers));
+                Assert.Equal(0, dialer.Db.Db_SelectCountFromCallQue());
+
+                // the calltrack row of an entry can't be written, so its queue and port rows go too
+                Assert.Equal("", dialer.Db.Db_RunSql_ExecuteNonQuery("ALTER TABLE calltrack RENAME TO calltrack_old", ""));
+                dialer.Queue("callinsert", oCall: DialerDb.Parse(sEntryAnn));
+                dialer.WaitForQueuedJobs();
+                Assert.Equal(0, dialer.Db.Db_SelectCountFromCallQue());
+                Assert.Equal("0", dialer.Scalar("SELECT COUNT(*) FROM porttouse"));
+            }
+        }
+
+        [Fact]
+        public void WithoutAConfigFileTheDefaultDatabaseOpens()
+        {
+            using (DialerDb dialer = new DialerDb(null))
+            {
+                Assert.Equal(0, dialer.Db.Db_SelectCountFromCallQue());
             }
         }
 

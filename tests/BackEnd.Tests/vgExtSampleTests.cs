@@ -7,8 +7,8 @@ namespace BackEnd.Tests
     public class vgExtSampleTests
     {
         [Theory]
-        [InlineData("007_vgExtSample", 5)]
-        [InlineData("008_vgExtSample", 6)]
+        [InlineData("vgExtSample/Simple", 5)]
+        [InlineData("vgExtSample/Threaded", 6)]
         public void ResultReturnsToTheEngineAsTheSum(string sPart, int iPort)
         {
             using (RunningProgram program = new RunningProgram(RunningProgram.BuiltExe(sPart, "vgExtSample.exe"), iPort + " 3 4"))

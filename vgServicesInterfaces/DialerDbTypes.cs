@@ -3,7 +3,7 @@ using System;
 
 namespace vgServicesInterfaces
 {
-    // One queued job of the outbound dialer's database layer (part 005), as
+    // One queued job of the outbound dialer's database layer (welvaza.vgDb), as
     // DbProcessQueue_QueueForWork fills it.
     public struct zDialerDb_DbCmdParams
     {

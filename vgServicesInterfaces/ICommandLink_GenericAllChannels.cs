@@ -3,8 +3,9 @@ using System;
 
 namespace vgServicesInterfaces
 {
-    // The engine's remoting object as the command-link clients (parts 003, 009) reach it: the
-    // remoting commands plus those that ILineCommandLink adds.
+    // The engine's remoting object as the command-link clients (vgServices,
+    // VoiceGuide.Activity.Client) reach it: the remoting commands plus those that ILineCommandLink
+    // adds.
     public interface ICommandLink_GenericAllChannels : IvgEngineCommandLink_Remoting
     {
         string Action(int iLineId, string sAction, int iParam1, int iParam2, int iParam3, string sParam1, string sParam2, string sParam3);

@@ -3,7 +3,7 @@ using System;
 
 namespace vgServicesInterfaces
 {
-    // Number-to-speech plug-in (part 004): what the engine calls on it.
+    // Number-to-speech plug-in (vgEngine): what the engine calls on it.
     public interface IvgLibSayNumbers_Methods
     {
         IvgLibSayNumbers_Host Host { get; set; }

@@ -1,4 +1,5 @@
-// Example caller of the two command-link clients (parts 003 and 009); start the engine first.
+// Example caller of the two command-link clients (vgServices and VoiceGuide.Activity.Client);
+// start the engine first.
 using System;
 
 class Program

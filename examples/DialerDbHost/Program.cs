@@ -1,4 +1,4 @@
-// Example host of the call-queue database (part 005), the engine's part of it:
+// Example host of the call-queue database (welvaza.vgDb), the engine's part of it:
 //   DialerDbHost.exe <call list .xml> [port]
 // loads the call list through the queued loadfiles job (the file is deleted once loaded), asks for
 // the next call for the port (callget) and prints what FindCallCompleted hands back.

@@ -1,4 +1,4 @@
-// Example host of the number-to-speech plug-in (part 004), the engine's part of it:
+// Example host of the number-to-speech plug-in (vgEngine), the engine's part of it:
 //   SayNumbersHost.exe "<format>" <value>    prints the sound files that speak the value
 //   SayNumbersHost.exe --options             prints the supported formats as XML
 using System;

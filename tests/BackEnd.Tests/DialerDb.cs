@@ -9,7 +9,7 @@ using Xunit;
 
 namespace BackEnd.Tests
 {
-    // Part 005 as the engine drives it: every event subscribed, the config read from
+    // welvaza.vgDb as the engine drives it: every event subscribed, the config read from
     // conf\Config.xml beside the host, the default provider on a database of its own whose tables
     // come from the shipped schema. With no link field there is no Config.xml at all, and the
     // defaults open data\vgDb.db.

@@ -7,7 +7,7 @@ using Xunit;
 
 namespace BackEnd.Tests
 {
-    // Part 004, joined as the engine joins it: a host handed in through Host.
+    // vgEngine, joined as the engine joins it: a host handed in through Host.
     public class SayNumbersTests : IvgLibSayNumbers_Host
     {
         private readonly List<string> traces = new List<string>();

@@ -2,7 +2,8 @@ using Xunit;
 
 namespace BackEnd.Tests
 {
-    // Parts 007 and 008: the program the engine starts hands its sum back over PortCommandLink.
+    // vgExtSample/Simple and vgExtSample/Threaded: the program the engine starts hands its sum back
+    // over PortCommandLink.
     [Collection("engine")]
     public class vgExtSampleTests
     {

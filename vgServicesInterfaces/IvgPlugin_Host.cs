@@ -47,7 +47,7 @@ namespace vgServicesInterfaces
                                     int iDayTimeStop,
                                     string sDaysCallAllowed,
                                     string sLineSelection,
-                                    string sCampeaignName,
+                                    string sCampaignName,
                                     int iPriority,
                                     string sOnAnswerLive,
                                     string sOnAnswerMachine,

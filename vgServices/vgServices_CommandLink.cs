@@ -6,7 +6,6 @@ using System.Runtime.InteropServices;
 
 
 using vgServicesInterfaces;
-using System.Runtime.InteropServices;
 
 
 namespace vgServices
@@ -86,11 +85,11 @@ namespace vgServices
 			{
 				// Diagnostic only. If GetObject failed, the null field throws here and the catch
 				// logs it, so the null check below still runs.
-				LogToPrivateTrace("      vgCommandLink_Remoting.GetType().Name=" + vgCommandLink_Remoting.GetType().Name.ToString() );
+				LogToPrivateTrace("      vgCommandLink_Remoting.GetType().Name=" + vgCommandLink_Remoting.GetType().Name );
 			}
 			catch (Exception Ex)
 			{
-				LogToPrivateTrace("EX     vgCommandLink_Remoting.GetType().Name.ToString(): " + Ex.ToString() );
+				LogToPrivateTrace("EX     vgCommandLink_Remoting.GetType().Name: " + Ex.ToString() );
 
 			}
 

@@ -32,9 +32,8 @@ namespace vgEngine
         private const string Function_Date_Time_MMDDHHNN = "Date & Time - MMDDHHNN";
         private const string Function_Date_Time_DDMMHHNN = "Date & Time - DDMMHHNN";
         /// <summary>
-        /// The option names below are matched exactly, with case and spacing, by the switch in
-        /// Number_To_WavList, and they are repeated as literals in zSayNumberFunctionsInformation;
-        /// a rename must change all three places.
+        /// The option names are matched exactly, with case and spacing, by the switch in
+        /// Number_To_WavList, and zSayNumberFunctionsInformation lists them for callers.
         /// </summary>
         private const string Function_Date_Time_MSSQL = "Date & Time - MSSQL format";
         private const string Function_Date_Time_ISO8601 = "Date & Time - international format (ISO 8601)";
@@ -169,15 +168,13 @@ namespace vgEngine
         private string UTF8ByteArrayToString(byte[] characters)
         {
             UTF8Encoding encoding = new UTF8Encoding();
-            string constructedString = encoding.GetString(characters);
-            return constructedString;
+            return encoding.GetString(characters);
 
         }
         private byte[] StringToUTF8ByteArray(string pXmlString)
         {
             UTF8Encoding encoding = new UTF8Encoding();
-            byte[] byteArray = encoding.GetBytes(pXmlString);
-            return byteArray;
+            return encoding.GetBytes(pXmlString);
         }
 
 
@@ -186,9 +183,42 @@ namespace vgEngine
         /// This list is what OptionsSupportedGet serializes for callers, and each first argument
         /// must equal a case label in Number_To_WavList or that option falls through to Digits.
         /// </summary>
-        private SayNumber_WavGenerateFn_Details[] zSayNumberFunctionsInformation = new SayNumber_WavGenerateFn_Details[] { new SayNumber_WavGenerateFn_Details("Digits", "Say the digits in the number", "Digits to be spoken"), new SayNumber_WavGenerateFn_Details("Number", "Say the number", "Number to be spoken"), new SayNumber_WavGenerateFn_Details("Place", "Say the place number", "Place number to be spoken"), new SayNumber_WavGenerateFn_Details("Number - comma as decimal", "Say the number", "Number to be spoken"), new SayNumber_WavGenerateFn_Details("Amount - Dollars", "Say the amount in dollars only", "Amount"), new SayNumber_WavGenerateFn_Details("Amount - Dollars And Cents", "Say the amount in dollars and cents", "Amount"), new SayNumber_WavGenerateFn_Details("Amount - Cents", "Amount to say is given in cents", "Amount in cents"), new SayNumber_WavGenerateFn_Details("Date - MMDD", "Say month and day of month", "MMDD or MM/DD"), new SayNumber_WavGenerateFn_Details("Date - MMDD - DM", "Say day of month and month", "MMDD or MM/DD"), new SayNumber_WavGenerateFn_Details("Date - DDMM", "Say day of month and month", "DDMM or DD/MM:"), new SayNumber_WavGenerateFn_Details("Date - DDMM - MD", "Say month and day of month", "DDMM or DD/MM"), new SayNumber_WavGenerateFn_Details("Date - MMDDYYYY", "Say month, day, year", "MMDDYYYY or MM/DD/YYYY"), new SayNumber_WavGenerateFn_Details("Date - MMDDYYYY - DMY", "Say day, month, year", "MMDDYYYY or MM/DD/YYYY"), new SayNumber_WavGenerateFn_Details("Date - DDMMYYYY", "Say day, month, year", "DDMMYYYY or DD/MM/YYYY"), new SayNumber_WavGenerateFn_Details("Date - DDMMYYYY - MDY", "Say month, day, year", "DDMMYYYY or DD/MM/YYYY"), new SayNumber_WavGenerateFn_Details("Time am/pm - HHNN", "Say the hour and minute in am/pm format", "Time in format HHNN or HH:NN"), new SayNumber_WavGenerateFn_Details("Time 24 hour - HHNN", "Say the hour and minute in 24 hour format", "HHNN or HH:NN"), new SayNumber_WavGenerateFn_Details("Date & Time - MMDDHHNN", "Say the month, day then hour and minute AM/PM", "MMDDHHNN or MM/DD, HH:NN"), new SayNumber_WavGenerateFn_Details("Date & Time - DDMMHHNN", "Say the month, day then hour and minute AM/PM", "DDMMHHNN or DD/MM, HH:NN"), new SayNumber_WavGenerateFn_Details("Date & Time - MSSQL format", "Say the month, day then hour and minute AM/PM", "YYYY-M-D HH:NN:SS"), new SayNumber_WavGenerateFn_Details("Date & Time - international format (ISO 8601)", "Say the month, day then hour and minute AM/PM", "YYYY-M-D HH:NN:SS"), new SayNumber_WavGenerateFn_Details("Date & Time - SQL Long Date & Time", "Say the month, day then hour and minute AM/PM", "M/D/YYYY H:NN:SS AM/PM"), new SayNumber_WavGenerateFn_Details("mmmddyyyy from M/D/YYYY TTTT", "Say the month, day, year", "M/D/YYYY H:NN:SS AM/PM"), new SayNumber_WavGenerateFn_Details("ddmmmyyyy from D/M/YYYY TTTT", "Say the day, month, year", "D/M/YYYY H:NN:SS AM/PM"), new SayNumber_WavGenerateFn_Details("mmmdd from M/D/YYYY TTTT", "Say the month, day", "M/D/YYYY H:NN:SS AM/PM"), new SayNumber_WavGenerateFn_Details("ddmmm from D/M/YYYY TTTT", "Say the day, month", "M/D/YYYY H:NN:SS AM/PM"), new SayNumber_WavGenerateFn_Details("hhnn AM/PM from DDDD hh:mm[ss:mmm]AMPM", "Say the hour and minute in am/pm format", "M/D/YYYY H:NN:SS AM/PM"), new SayNumber_WavGenerateFn_Details("hhnn 24hour from DDDD hh:mm[ss:mmm] (24h)", "Say the hour and minute in 24 hour format", "M/D/YYYY H:NN:SS AM/PM"), new SayNumber_WavGenerateFn_Details("Date & Time - Mid Date, Long Time", "Say the month, day then hour and minute AM/PM", "D-MMM-YY HH:NN:SS AM/PM"), new SayNumber_WavGenerateFn_Details("Date & Time - Long Time", "Say the hour and minute AM/PM", "HH:NN:SS AM/PM"), new SayNumber_WavGenerateFn_Details("Time - HH:NN:SS AM/PM", "Say hour and minute AM/PM", "HH:NN:SS AM/PM") };
+        private SayNumber_WavGenerateFn_Details[] zSayNumberFunctionsInformation = new SayNumber_WavGenerateFn_Details[]
+        {
+            new SayNumber_WavGenerateFn_Details(Function_Digits, "Say the digits in the number", "Digits to be spoken"),
+            new SayNumber_WavGenerateFn_Details(Function_Number, "Say the number", "Number to be spoken"),
+            new SayNumber_WavGenerateFn_Details(Function_Place, "Say the place number", "Place number to be spoken"),
+            new SayNumber_WavGenerateFn_Details(Function_NumberCommaDecimal, "Say the number", "Number to be spoken"),
+            new SayNumber_WavGenerateFn_Details(Function_AmountDollars, "Say the amount in dollars only", "Amount"),
+            new SayNumber_WavGenerateFn_Details(Function_AmountDollarsAndCents, "Say the amount in dollars and cents", "Amount"),
+            new SayNumber_WavGenerateFn_Details(Function_AmountCents, "Amount to say is given in cents", "Amount in cents"),
+            new SayNumber_WavGenerateFn_Details(Function_Date_MMDD, "Say month and day of month", "MMDD or MM/DD"),
+            new SayNumber_WavGenerateFn_Details(Function_Date_MMDD_DM, "Say day of month and month", "MMDD or MM/DD"),
+            new SayNumber_WavGenerateFn_Details(Function_Date_DDMM, "Say day of month and month", "DDMM or DD/MM:"),
+            new SayNumber_WavGenerateFn_Details(Function_Date_DDMM_MD, "Say month and day of month", "DDMM or DD/MM"),
+            new SayNumber_WavGenerateFn_Details(Function_Date_MMDDYYYY, "Say month, day, year", "MMDDYYYY or MM/DD/YYYY"),
+            new SayNumber_WavGenerateFn_Details(Function_Date_MMDDYYYY_DMY, "Say day, month, year", "MMDDYYYY or MM/DD/YYYY"),
+            new SayNumber_WavGenerateFn_Details(Function_Date_DDMMYYYY, "Say day, month, year", "DDMMYYYY or DD/MM/YYYY"),
+            new SayNumber_WavGenerateFn_Details(Function_Date_DDMMYYYY_MDY, "Say month, day, year", "DDMMYYYY or DD/MM/YYYY"),
+            new SayNumber_WavGenerateFn_Details(Function_Time_ampm_HHNN, "Say the hour and minute in am/pm format", "Time in format HHNN or HH:NN"),
+            new SayNumber_WavGenerateFn_Details(Function_Time_24hour_HHNN, "Say the hour and minute in 24 hour format", "HHNN or HH:NN"),
+            new SayNumber_WavGenerateFn_Details(Function_Date_Time_MMDDHHNN, "Say the month, day then hour and minute AM/PM", "MMDDHHNN or MM/DD, HH:NN"),
+            new SayNumber_WavGenerateFn_Details(Function_Date_Time_DDMMHHNN, "Say the month, day then hour and minute AM/PM", "DDMMHHNN or DD/MM, HH:NN"),
+            new SayNumber_WavGenerateFn_Details(Function_Date_Time_MSSQL, "Say the month, day then hour and minute AM/PM", "YYYY-M-D HH:NN:SS"),
+            new SayNumber_WavGenerateFn_Details(Function_Date_Time_ISO8601, "Say the month, day then hour and minute AM/PM", "YYYY-M-D HH:NN:SS"),
+            new SayNumber_WavGenerateFn_Details(Function_Date_Time_SQLLongDateTime, "Say the month, day then hour and minute AM/PM", "M/D/YYYY H:NN:SS AM/PM"),
+            new SayNumber_WavGenerateFn_Details(tag_say_MMMDDYYYY_from_MxDxYYYY, "Say the month, day, year", "M/D/YYYY H:NN:SS AM/PM"),
+            new SayNumber_WavGenerateFn_Details(tag_say_DDMMMYYYY_from_DxMxYYYY, "Say the day, month, year", "D/M/YYYY H:NN:SS AM/PM"),
+            new SayNumber_WavGenerateFn_Details(tag_say_MMMDD_from_MxDxYYYY, "Say the month, day", "M/D/YYYY H:NN:SS AM/PM"),
+            new SayNumber_WavGenerateFn_Details(tag_say_DDMMM_from_DxMxYYYY, "Say the day, month", "M/D/YYYY H:NN:SS AM/PM"),
+            new SayNumber_WavGenerateFn_Details(tag_say_HHNNAMPM_from_hhmmAM, "Say the hour and minute in am/pm format", "M/D/YYYY H:NN:SS AM/PM"),
+            new SayNumber_WavGenerateFn_Details(tag_say_HHNN24_from_hhmm24, "Say the hour and minute in 24 hour format", "M/D/YYYY H:NN:SS AM/PM"),
+            new SayNumber_WavGenerateFn_Details(Function_Date_Time_MidDateLongTime, "Say the month, day then hour and minute AM/PM", "D-MMM-YY HH:NN:SS AM/PM"),
+            new SayNumber_WavGenerateFn_Details(Function_Date_Time_LongTime, "Say the hour and minute AM/PM", "HH:NN:SS AM/PM"),
+            new SayNumber_WavGenerateFn_Details(Function_Time_HH_NN_SS_AMPM, "Say hour and minute AM/PM", "HH:NN:SS AM/PM")
+        };
 
-        private string Digits(string arg1)
+        private string Digits(string sDigitStringIn)
         {
             myHost.trace_vgLib_SayNumbers("Digits begin");
 
@@ -199,7 +229,7 @@ namespace vgEngine
             // Each character becomes its own clip, so "12-3" gives "1.wav,2.wav,minus.wav,3.wav";
             // a non-digit other than '-' becomes a clip named after that character, and an empty
             // or blank input gives "".
-            string sDigits = arg1.Trim();
+            string sDigits = sDigitStringIn.Trim();
             for (int i = 1; i <= sDigits.Length; i++)
             {
                 digit = sDigits.Substring(i - 1, 1);
@@ -218,7 +248,7 @@ namespace vgEngine
 
             return wavlist;
         }
-        private string Number(string arg1)
+        private string Number(string sDigitStringIn)
         {
             string wav = "";
             string wavlist = "";
@@ -226,11 +256,11 @@ namespace vgEngine
             string sAfterDecimalPoint = "";
             try
             {
-                myHost.trace_vgLib_SayNumbers("Number begin: " + arg1);
+                myHost.trace_vgLib_SayNumbers("Number begin: " + sDigitStringIn);
 
                 // Commas are treated as thousands separators and dropped, so "1,234.5" is parsed
                 // as "1234.5".
-                string sNumber = arg1.Trim().Replace(",", "");
+                string sNumber = sDigitStringIn.Trim().Replace(",", "");
 
                 int nSignNumber = 0;
                 int iDecimalPlacePos = 0;
@@ -330,11 +360,11 @@ namespace vgEngine
             }
             return wav;
         }
-        private string Place(string arg1)
+        private string Place(string sDigitStringIn)
         {
             // Input must parse as an integer, or Convert throws; values from 0 to 31 use a
             // dedicated ordinal clip, others fall back to the cardinal number.
-            int iPlaceValue = Convert.ToInt32(arg1);
+            int iPlaceValue = Convert.ToInt32(sDigitStringIn);
             if (iPlaceValue >= 0 && iPlaceValue <= 9)
             {
                 // Single-digit values are zero-padded to match the two-digit clip names used by
@@ -347,11 +377,11 @@ namespace vgEngine
                 return "place" + iPlaceValue + ".wav";
             }
 
-            return Number(arg1);
+            return Number(sDigitStringIn);
 
         }
 
-        private string Number_CommaAsDecimal(string arg1)
+        private string Number_CommaAsDecimal(string sDigitStringIn)
         {
             myHost.trace_vgLib_SayNumbers("Number_CommaAsDecimal begin");
             // Say number with comma as the decimal point
@@ -363,7 +393,7 @@ namespace vgEngine
 
             // The mirror of Number for locales that swap '.' and ','. Periods are thousands
             // separators here and are removed before the comma is looked for.
-            string sNumber = arg1.Trim().Replace(".", "");
+            string sNumber = sDigitStringIn.Trim().Replace(".", "");
             int nSignNumber = 0;
             int iDecimalPlacePos = 0;
             string[] saSimpleNumIdent = new string[10];
@@ -395,18 +425,16 @@ namespace vgEngine
             {
                 //take max 3 characters from right
                 string sToCut = sNumber.Length >= 3 ? sNumber.Substring(sNumber.Length - 3) : sNumber;
+                string sHunds = hundreds2wav(sToCut);
+                if (sHunds != "")
                 {
-                    string sHunds = hundreds2wav(sToCut);
-                    if (sHunds != "")
-                    {
-                        if (nNumbreaker > 1)
-                            sHunds = sHunds + "," + saSimpleNumIdent[nNumbreaker];
+                    if (nNumbreaker > 1)
+                        sHunds = sHunds + "," + saSimpleNumIdent[nNumbreaker];
 
-                        if (wavlist == "")
-                            wavlist = sHunds;
-                        else
-                            wavlist = sHunds + "," + wavlist;
-                    }
+                    if (wavlist == "")
+                        wavlist = sHunds;
+                    else
+                        wavlist = sHunds + "," + wavlist;
                 }
                 //get rid of 3 characters from right  
                 if (sNumber.Length > 3)
@@ -430,11 +458,11 @@ namespace vgEngine
 
             return wav;
         }
-        private string AmountDollars(string arg1)
+        private string AmountDollars(string sDigitStringIn)
         {
-            myHost.trace_vgLib_SayNumbers("AmountDollars begin: " + arg1);
+            myHost.trace_vgLib_SayNumbers("AmountDollars begin: " + sDigitStringIn);
 
-            string sDollars = arg1.Trim();
+            string sDollars = sDigitStringIn.Trim();
             // The first '.' is preferred; a ',' is treated as the decimal mark only when no '.'
             // exists. Everything after the mark is dropped, with no rounding.
             int nDotPos = sDollars.IndexOf(".", 0) + 1;
@@ -459,14 +487,14 @@ namespace vgEngine
             }
             return wav;
         }
-        private string AmountDollarsAndCents(string arg1)
+        private string AmountDollarsAndCents(string sDigitStringIn)
         {
-            myHost.trace_vgLib_SayNumbers("AmountDollarsAndCents begin: " + arg1);
+            myHost.trace_vgLib_SayNumbers("AmountDollarsAndCents begin: " + sDigitStringIn);
 
             int nDotPos = 0;
-            string sAmount = arg1.Trim();
-            string sCents;
-            string sDollarsCents = "";
+            string sAmount = sDigitStringIn.Trim();
+            string sDollarsWav;
+            string sCentsWav = "";
 
             nDotPos = sAmount.IndexOf(".", 0) + 1;
 
@@ -477,66 +505,65 @@ namespace vgEngine
             {
                 // Cents are padded or cut to exactly two digits: ".5" gives "50" and ".999" gives
                 // "99". Only the part after the first '.' or ',' is used.
-                sDollarsCents = tens2wav((sAmount.Substring(nDotPos) + "00").Substring(0, 2));
-                sAmount = Convert.ToString(sAmount.Substring(0, nDotPos - 1)).Trim(' ');
+                sCentsWav = tens2wav((sAmount.Substring(nDotPos) + "00").Substring(0, 2));
+                sAmount = sAmount.Substring(0, nDotPos - 1).Trim(' ');
             }
-            // Despite its name, sCents holds the dollars list, and the result always contains both
-            // a dollars part and a cents part joined by "and.wav".
-            sCents = AmountDollars(sAmount);
-            switch (sDollarsCents)
+            // The result always contains both a dollars part and a cents part joined by "and.wav".
+            sDollarsWav = AmountDollars(sAmount);
+            switch (sCentsWav)
             {
                 case "":
-                    sDollarsCents = "0.wav,cents.wav";
+                    sCentsWav = "0.wav,cents.wav";
                     break;
                 default:
-                    sDollarsCents = sDollarsCents + ",cents.wav";
+                    sCentsWav = sCentsWav + ",cents.wav";
                     break;
             }
-            return sCents + ",and.wav," + sDollarsCents;
+            return sDollarsWav + ",and.wav," + sCentsWav;
         }
-        private string AmountCents(string arg1)
+        private string AmountCents(string sDigitStringIn)
         {
 
-            myHost.trace_vgLib_SayNumbers("AmountCents begin: " + arg1);
+            myHost.trace_vgLib_SayNumbers("AmountCents begin: " + sDigitStringIn);
 
             string sReturn = "";
             // Input is a whole number of cents with no separator. This result is always
             // overwritten by the length switch below, so input containing a separator is still
             // handled as cents digits.
-            int nDotPos = arg1.ToString().IndexOf(".", 0) + 1;
+            int nDotPos = sDigitStringIn.IndexOf(".", 0) + 1;
 
             if (nDotPos == 0)
-                nDotPos = arg1.ToString().IndexOf(",", 0) + 1;
+                nDotPos = sDigitStringIn.IndexOf(",", 0) + 1;
 
             if (nDotPos > 0)
             {
-                sReturn = AmountDollarsAndCents(arg1);
+                sReturn = AmountDollarsAndCents(sDigitStringIn);
             }
 
-            switch (arg1.Length)
+            switch (sDigitStringIn.Length)
             {
                 case 0:
                     sReturn = AmountDollarsAndCents("0.00");
                     break;
                 case 1:
-                    sReturn = AmountDollarsAndCents("0.0" + arg1.ToString());
+                    sReturn = AmountDollarsAndCents("0.0" + sDigitStringIn);
                     break;
                 case 2:
-                    sReturn = AmountDollarsAndCents("0." + arg1.ToString());
+                    sReturn = AmountDollarsAndCents("0." + sDigitStringIn);
                     break;
                 // The last two characters become the cents: "12345" is sent as "123.45". A one- or
                 // two-character input is padded so that "7" becomes "0.07".
                 default:
-                    sReturn = AmountDollarsAndCents(arg1.ToString().Substring(0, arg1.Length - 2) +
-                        "." + arg1.ToString().Substring(arg1.Length - 2));
+                    sReturn = AmountDollarsAndCents(sDigitStringIn.Substring(0, sDigitStringIn.Length - 2) +
+                        "." + sDigitStringIn.Substring(sDigitStringIn.Length - 2));
                     break;
             }
 
             return sReturn;
         }
-        private string DateMMDD(string arg1)
+        private string DateMMDD(string sDigitStringIn)
         {
-            string sDateTime = arg1.ToString().Replace("/", "");
+            string sDateTime = sDigitStringIn.Replace("/", "");
 
             myHost.trace_vgLib_SayNumbers("DateMMDD begin");
 
@@ -548,12 +575,12 @@ namespace vgEngine
             {
                 return "";
             }
-            return "month" + sDateTime.ToString().Substring(0, 2) + ".wav,place" +
-                sDateTime.ToString().Substring(sDateTime.Length - 2) + ".wav";
+            return "month" + sDateTime.Substring(0, 2) + ".wav,place" +
+                sDateTime.Substring(sDateTime.Length - 2) + ".wav";
         }
-        private string DateMMDD_DM(string arg1)
+        private string DateMMDD_DM(string sDigitStringIn)
         {
-            string sDateTime = arg1.ToString().Replace("/", "");
+            string sDateTime = sDigitStringIn.Replace("/", "");
 
             myHost.trace_vgLib_SayNumbers("DateMMDD_DM begin");
 
@@ -561,12 +588,12 @@ namespace vgEngine
             {
                 return "";
             }
-            return "place" + sDateTime.ToString().Substring(sDateTime.Length - 2) +
-                ".wav,month" + sDateTime.ToString().Substring(0, 2) + ".wav";
+            return "place" + sDateTime.Substring(sDateTime.Length - 2) +
+                ".wav,month" + sDateTime.Substring(0, 2) + ".wav";
         }
-        private string DateDDMM(string arg1)
+        private string DateDDMM(string sDigitStringIn)
         {
-            string sDateTime = arg1.ToString().Replace("/", "");
+            string sDateTime = sDigitStringIn.Replace("/", "");
 
             myHost.trace_vgLib_SayNumbers("DateDDMM begin");
 
@@ -574,12 +601,12 @@ namespace vgEngine
             {
                 return "";
             }
-            return "place" + sDateTime.ToString().Substring(0, 2) +
-                ".wav,month" + sDateTime.ToString().Substring(sDateTime.Length - 2) + ".wav";
+            return "place" + sDateTime.Substring(0, 2) +
+                ".wav,month" + sDateTime.Substring(sDateTime.Length - 2) + ".wav";
         }
-        private string DateDDMM_MD(string arg1)
+        private string DateDDMM_MD(string sDigitStringIn)
         {
-            string sDateTime = arg1.ToString().Replace("/", "");
+            string sDateTime = sDigitStringIn.Replace("/", "");
 
             myHost.trace_vgLib_SayNumbers("DateDDMM_MD begin");
 
@@ -587,12 +614,12 @@ namespace vgEngine
             {
                 return "";
             }
-            return "month" + sDateTime.ToString().Substring(sDateTime.Length - 2) +
-                ".wav,place" + sDateTime.ToString().Substring(0, 2) + ".wav";
+            return "month" + sDateTime.Substring(sDateTime.Length - 2) +
+                ".wav,place" + sDateTime.Substring(0, 2) + ".wav";
         }
-        private string DateMMDDYYYY(string arg1)
+        private string DateMMDDYYYY(string sDigitStringIn)
         {
-            string sDateTime = arg1.ToString().Replace("/", "");
+            string sDateTime = sDigitStringIn.Replace("/", "");
 
             myHost.trace_vgLib_SayNumbers("DateMMDDYYYY begin");
 
@@ -602,12 +629,12 @@ namespace vgEngine
             {
                 return "";
             }
-            return "month" + sDateTime.ToString().Substring(0, 2) + ".wav,place" +
-                 sDateTime.ToString().Substring(2, 2) + ".wav," + Number(sDateTime.ToString().Substring(sDateTime.Length - 4));
+            return "month" + sDateTime.Substring(0, 2) + ".wav,place" +
+                 sDateTime.Substring(2, 2) + ".wav," + Number(sDateTime.Substring(sDateTime.Length - 4));
         }
-        private string DateMMDDYYYY_DMY(string arg1)
+        private string DateMMDDYYYY_DMY(string sDigitStringIn)
         {
-            string sDateTime = arg1.ToString().Replace("/", "");
+            string sDateTime = sDigitStringIn.Replace("/", "");
 
             myHost.trace_vgLib_SayNumbers("DateMMDDYYYY_DMY begin");
 
@@ -615,12 +642,12 @@ namespace vgEngine
             {
                 return "";
             }
-            return "place" + sDateTime.ToString().Substring(2, 2) + ".wav,month" + sDateTime.ToString().Substring(0, 2) + ".wav," + Number(sDateTime.ToString().Substring(sDateTime.Length - 4));
+            return "place" + sDateTime.Substring(2, 2) + ".wav,month" + sDateTime.Substring(0, 2) + ".wav," + Number(sDateTime.Substring(sDateTime.Length - 4));
 
         }
-        private string DateDDMMYYYY(string arg1)
+        private string DateDDMMYYYY(string sDigitStringIn)
         {
-            string sDateTime = arg1.ToString().Replace("/", "");
+            string sDateTime = sDigitStringIn.Replace("/", "");
 
             myHost.trace_vgLib_SayNumbers("DateDDMMYYYY begin");
 
@@ -628,11 +655,11 @@ namespace vgEngine
             {
                 return "";
             }
-            return "place" + sDateTime.ToString().Substring(0, 2) + ".wav,month" + sDateTime.ToString().Substring(2, 2) + ".wav," + Number(sDateTime.ToString().Substring(sDateTime.Length - 4));
+            return "place" + sDateTime.Substring(0, 2) + ".wav,month" + sDateTime.Substring(2, 2) + ".wav," + Number(sDateTime.Substring(sDateTime.Length - 4));
         }
-        private string DateDDMMYYYY_MDY(string arg1)
+        private string DateDDMMYYYY_MDY(string sDigitStringIn)
         {
-            string sDateTime = arg1.ToString().Replace("/", "");
+            string sDateTime = sDigitStringIn.Replace("/", "");
 
 
             myHost.trace_vgLib_SayNumbers("DateDDMMYYYY_MDY begin");
@@ -641,21 +668,21 @@ namespace vgEngine
             {
                 return "";
             }
-            return "month" + sDateTime.ToString().Substring(2, 2) + ".wav,place" + sDateTime.ToString().Substring(0, 2) + ".wav," + Number(sDateTime.ToString().Substring(sDateTime.Length - 4));
+            return "month" + sDateTime.Substring(2, 2) + ".wav,place" + sDateTime.Substring(0, 2) + ".wav," + Number(sDateTime.Substring(sDateTime.Length - 4));
         }
-        private string TimeHHNN(string arg1)
+        private string TimeHHNN(string sDigitStringIn)
         {
 
-            myHost.trace_vgLib_SayNumbers("TimeHHNN begin: " + arg1);
+            myHost.trace_vgLib_SayNumbers("TimeHHNN begin: " + sDigitStringIn);
             string wavlist = "";
 
-            string sTime = arg1.ToString().Replace(":", "");
+            string sTime = sDigitStringIn.Replace(":", "");
             if (sTime.Length < 4)
             {
                 return "";
             }
-            string sHH = sTime.ToString().Substring(0, 2);
-            string sNN = sTime.ToString().Substring(sTime.Length - 2);
+            string sHH = sTime.Substring(0, 2);
+            string sNN = sTime.Substring(sTime.Length - 2);
             string sHHwav;
             string sNNwav;
 
@@ -673,8 +700,6 @@ namespace vgEngine
             if (nHR >= 12)
             {
                 nHR = nHR - 12;
-                if (nHR == 0)
-                    nHR = 12;
                 if (nHR == 0)
                     nHR = 12;
                 sHH = nHR.ToString();
@@ -723,7 +748,7 @@ namespace vgEngine
             }
 
 
-            if ((sNNwav.ToString() != ""))
+            if (sNNwav != "")
             {
                 wavlist = sHHwav + "," + sNNwav + "," + sAM_PM;
             }
@@ -734,16 +759,16 @@ namespace vgEngine
             return wavlist;
 
         }
-        private string TimeHHNN24(string arg1)
+        private string TimeHHNN24(string sDigitStringIn)
         {
             myHost.trace_vgLib_SayNumbers("TimeHHNN24 begin");
-            string sTime = arg1.Replace(":", "");
+            string sTime = sDigitStringIn.Replace(":", "");
             if (sTime.Length < 4)
             {
                 return "";
             }
-            string sHH = sTime.ToString().Substring(0, 2);
-            string sNN = sTime.ToString().Substring(sTime.Length - 2);
+            string sHH = sTime.Substring(0, 2);
+            string sNN = sTime.Substring(sTime.Length - 2);
 
             string sHHwav;
             string sNNwav;
@@ -772,48 +797,48 @@ namespace vgEngine
             return sHHwav + "," + sNNwav;
 
         }
-        private string DateTimeMMDDHHNN(string arg1)
+        private string DateTimeMMDDHHNN(string sDigitStringIn)
         {
 
 
             myHost.trace_vgLib_SayNumbers("DateTimeMMDDHHNN begin");
             string dateTime = "";
             string timeOnly = "";
-            arg1 = arg1.ToString().Replace("/", "");
-            arg1 = arg1.ToString().Replace(":", "");
-            arg1 = arg1.ToString().Replace(",", "");
+            sDigitStringIn = sDigitStringIn.Replace("/", "");
+            sDigitStringIn = sDigitStringIn.Replace(":", "");
+            sDigitStringIn = sDigitStringIn.Replace(",", "");
             // All separators are removed before slicing, so the first four characters are the date
             // and the last four the time; "MM/DD, HH:NN" needs at least eight characters after
             // removal.
-            arg1 = arg1.ToString().Replace(" ", "");
-            if (arg1.Length < 8)
+            sDigitStringIn = sDigitStringIn.Replace(" ", "");
+            if (sDigitStringIn.Length < 8)
             {
                 return "";
             }
-            dateTime = arg1.ToString().Substring(0, 4);
-            timeOnly = arg1.ToString().Substring(arg1.Length - 4);
+            dateTime = sDigitStringIn.Substring(0, 4);
+            timeOnly = sDigitStringIn.Substring(sDigitStringIn.Length - 4);
             return DateMMDD(dateTime) + "," + TimeHHNN(timeOnly);
         }
-        private string DateTimeDDMMHHNN(string arg1)
+        private string DateTimeDDMMHHNN(string sDigitStringIn)
         {
             myHost.trace_vgLib_SayNumbers("DateTimeDDMMHHNN begin");
             string dateTime = "";
             string timeOnly = "";
-            arg1 = arg1.ToString().Replace("/", "");
-            arg1 = arg1.ToString().Replace(":", "");
-            arg1 = arg1.ToString().Replace(",", "");
-            arg1 = arg1.ToString().Replace(" ", "");
-            if (arg1.Length < 8)
+            sDigitStringIn = sDigitStringIn.Replace("/", "");
+            sDigitStringIn = sDigitStringIn.Replace(":", "");
+            sDigitStringIn = sDigitStringIn.Replace(",", "");
+            sDigitStringIn = sDigitStringIn.Replace(" ", "");
+            if (sDigitStringIn.Length < 8)
             {
                 return "";
             }
-            dateTime = arg1.ToString().Substring(0, 4);
-            timeOnly = arg1.ToString().Substring(arg1.Length - 4);
+            dateTime = sDigitStringIn.Substring(0, 4);
+            timeOnly = sDigitStringIn.Substring(sDigitStringIn.Length - 4);
             return DateDDMM(dateTime) + "," + TimeHHNN(timeOnly);
 
         }
 
-        private string DateTimeMSSQL(string arg1)
+        private string DateTimeMSSQL(string sDigitStringIn)
         {
             myHost.trace_vgLib_SayNumbers("DateTimeMSSQL begin");
             string MM;
@@ -826,13 +851,13 @@ namespace vgEngine
 
             // A length of 15 is the minimum accepted for "YYYY-M-D H:NN"; shorter input returns ""
             // before any split.
-            if (arg1.Length < 15)
+            if (sDigitStringIn.Length < 15)
             {
                 return "";
             }
 
 
-            string[] sA = arg1.Split('-');
+            string[] sA = sDigitStringIn.Split('-');
             MM = sA[1];
             if (MM.Length == 1)
             {
@@ -847,7 +872,7 @@ namespace vgEngine
             }
 
 
-            sA = arg1.ToString().Split(':');
+            sA = sDigitStringIn.Split(':');
             // The hour is the last two characters before the first ':', so a one-digit hour brings
             // the preceding space with it, and the length check below never applies to it.
             HH = sA[0].Substring(sA[0].Length - 2);
@@ -868,7 +893,7 @@ namespace vgEngine
 
         }
 
-        private string DateTimeMidDateLongTime(string arg1)
+        private string DateTimeMidDateLongTime(string sDigitStringIn)
         {
 
 
@@ -880,12 +905,12 @@ namespace vgEngine
 
             string sDateTemp;
 
-            if (arg1.Length < 15)
+            if (sDigitStringIn.Length < 15)
             {
                 return "";
             }
 
-            string[] sA = arg1.Split('-');
+            string[] sA = sDigitStringIn.Split('-');
 
             // "D-MMM-YY" has the month name second, detected by it being three or more characters;
             // otherwise the first two fields are read as month then day.
@@ -914,19 +939,19 @@ namespace vgEngine
                 MM = MMM_to_MM(MM);
             }
 
-            sA = arg1.Split(':');
+            sA = sDigitStringIn.Split(':');
             HH = sA[0].Substring(sA[0].Length - 2);
             NN = sA[1];
 
             // The comparison is case-sensitive, so only an uppercase "PM" suffix moves the hour to
             // 24-hour form, which TimeHHNN then converts back with its own am/pm; 12 AM becomes 00.
-            if (0 == string.Compare(arg1.ToString().Substring(arg1.Length - 2), "PM", false))
+            if (0 == string.Compare(sDigitStringIn.Substring(sDigitStringIn.Length - 2), "PM", false))
             {
                 int iHH;
                 if (int.TryParse(HH, out iHH) && iHH < 12)
                     HH = (iHH + 12).ToString();
             }
-            else if (HH == "12" && 0 == string.Compare(arg1.ToString().Substring(arg1.Length - 2), "AM", false))
+            else if (HH == "12" && 0 == string.Compare(sDigitStringIn.Substring(sDigitStringIn.Length - 2), "AM", false))
                 HH = "00";
 
             // Trimming handles a one-digit hour taken with its leading space, such as " 9", before
@@ -946,7 +971,7 @@ namespace vgEngine
         }
 
 
-        private string DateTimeSQLLongDateTime(string arg1)
+        private string DateTimeSQLLongDateTime(string sDigitStringIn)
         {
             myHost.trace_vgLib_SayNumbers("DateTimeSQLLongDateTime begin");
             string MM;
@@ -957,12 +982,12 @@ namespace vgEngine
 
             string sDateTemp;
 
-            if (arg1.Length < 15)
+            if (sDigitStringIn.Length < 15)
             {
                 return "";
             }
             // The month comes first and the day second, both padded to two digits.
-            string[] sA = arg1.Split('/');
+            string[] sA = sDigitStringIn.Split('/');
             if (sA[1].Length == 1)
             {
                 DD = "0" + sA[1];
@@ -980,7 +1005,7 @@ namespace vgEngine
                 MM = sA[0];
             }
 
-            sA = arg1.ToString().Split(':');
+            sA = sDigitStringIn.Split(':');
             HH = sA[0].Substring(sA[0].Length - 2).Trim();
             if (HH.Length == 1)
             {
@@ -990,13 +1015,13 @@ namespace vgEngine
             // because TimeHHNN reads the last two characters as minutes.
             NN = sA[1];
 
-            if (0 == string.Compare(arg1.ToString().Substring(arg1.Length - 2), "PM", false))
+            if (0 == string.Compare(sDigitStringIn.Substring(sDigitStringIn.Length - 2), "PM", false))
             {
                 int iHH;
                 if (int.TryParse(HH, out iHH) && iHH < 12)
                     HH = (iHH + 12).ToString();
             }
-            else if (HH == "12" && 0 == string.Compare(arg1.ToString().Substring(arg1.Length - 2), "AM", false))
+            else if (HH == "12" && 0 == string.Compare(sDigitStringIn.Substring(sDigitStringIn.Length - 2), "AM", false))
                 HH = "00";
 
             HH = HH.Trim(' ');
@@ -1008,24 +1033,24 @@ namespace vgEngine
         }
 
 
-        private string say_MMMDDYYYY_from_MxDxYYYY(string arg1)
+        private string say_MMMDDYYYY_from_MxDxYYYY(string sDigitStringIn)
         {
 
             myHost.trace_vgLib_SayNumbers("say_MMMDDYYYY_from_MxDxYYYY begin");
 
             // Dashes, dots, backslashes and spaces all act as date separators, and commas are
             // dropped, so "Mar 5, 2024" splits into "Mar", "5", "2024".
-            arg1 = arg1.Replace("-", "/");
-            arg1 = arg1.Replace(".", "/");
-            arg1 = arg1.Replace(@"\", "/");
-            arg1 = arg1.Replace(" ", "/");
-            arg1 = arg1.Replace(",", "");
+            sDigitStringIn = sDigitStringIn.Replace("-", "/");
+            sDigitStringIn = sDigitStringIn.Replace(".", "/");
+            sDigitStringIn = sDigitStringIn.Replace(@"\", "/");
+            sDigitStringIn = sDigitStringIn.Replace(" ", "/");
+            sDigitStringIn = sDigitStringIn.Replace(",", "");
 
             string MM;
             string DD;
             string YYYY;
 
-            string[] sA = arg1.Split('/');
+            string[] sA = sDigitStringIn.Split('/');
             if (sA[0].Length == 1)
             {
                 MM = "0" + sA[0];
@@ -1060,20 +1085,20 @@ namespace vgEngine
 
         }
 
-        private string say_DDMMMYYYY_from_DxMxYYYY(string arg1)
+        private string say_DDMMMYYYY_from_DxMxYYYY(string sDigitStringIn)
         {
             myHost.trace_vgLib_SayNumbers("say_DDMMMYYYY_from_DxMxYYYY begin");
-            arg1 = arg1.Replace("-", "/");
-            arg1 = arg1.Replace(".", "/");
-            arg1 = arg1.Replace(@"\", "/");
-            arg1 = arg1.Replace(" ", "/");
-            arg1 = arg1.Replace(",", "");
+            sDigitStringIn = sDigitStringIn.Replace("-", "/");
+            sDigitStringIn = sDigitStringIn.Replace(".", "/");
+            sDigitStringIn = sDigitStringIn.Replace(@"\", "/");
+            sDigitStringIn = sDigitStringIn.Replace(" ", "/");
+            sDigitStringIn = sDigitStringIn.Replace(",", "");
 
             string MM;
             string DD;
             string YYYY;
 
-            string[] sA = arg1.Split('/');
+            string[] sA = sDigitStringIn.Split('/');
             if (sA[0].Length == 1)
             {
                 DD = "0" + sA[0];
@@ -1109,19 +1134,19 @@ namespace vgEngine
 
         }
 
-        private string say_MMMDD_from_MxDxYYYY(string arg1)
+        private string say_MMMDD_from_MxDxYYYY(string sDigitStringIn)
         {
             myHost.trace_vgLib_SayNumbers("say_MMMDD_from_MxDxYYYY begin");
-            arg1 = arg1.Replace("-", "/");
-            arg1 = arg1.Replace(".", "/");
-            arg1 = arg1.Replace(@"\", "/");
-            arg1 = arg1.Replace(" ", "/");
-            arg1 = arg1.Replace(",", "");
+            sDigitStringIn = sDigitStringIn.Replace("-", "/");
+            sDigitStringIn = sDigitStringIn.Replace(".", "/");
+            sDigitStringIn = sDigitStringIn.Replace(@"\", "/");
+            sDigitStringIn = sDigitStringIn.Replace(" ", "/");
+            sDigitStringIn = sDigitStringIn.Replace(",", "");
 
             string MM;
             string DD;
 
-            string[] sA = arg1.Split('/');
+            string[] sA = sDigitStringIn.Split('/');
             if (sA[0].Length == 1)
             {
                 MM = "0" + sA[0];
@@ -1145,19 +1170,19 @@ namespace vgEngine
 
         }
 
-        private string say_DDMMM_from_DxMxYYYY(string arg1)
+        private string say_DDMMM_from_DxMxYYYY(string sDigitStringIn)
         {
             myHost.trace_vgLib_SayNumbers("say_DDMMM_from_DxMxYYYY begin");
-            arg1 = arg1.Replace("-", "/");
-            arg1 = arg1.Replace(".", "/");
-            arg1 = arg1.Replace(@"\", "/");
-            arg1 = arg1.Replace(" ", "/");
-            arg1 = arg1.Replace(",", "");
+            sDigitStringIn = sDigitStringIn.Replace("-", "/");
+            sDigitStringIn = sDigitStringIn.Replace(".", "/");
+            sDigitStringIn = sDigitStringIn.Replace(@"\", "/");
+            sDigitStringIn = sDigitStringIn.Replace(" ", "/");
+            sDigitStringIn = sDigitStringIn.Replace(",", "");
 
             string MM;
             string DD;
 
-            string[] sA = arg1.Split('/');
+            string[] sA = sDigitStringIn.Split('/');
             if (sA[0].Length == 1)
             {
                 DD = "0" + sA[0];
@@ -1183,7 +1208,7 @@ namespace vgEngine
 
         }
 
-        private string say_HHNNAMPM_from_hhmmAM(string arg1)
+        private string say_HHNNAMPM_from_hhmmAM(string sDigitStringIn)
         {
             myHost.trace_vgLib_SayNumbers("say_HHNNAMPM_from_hhmmAM begin");
 
@@ -1193,7 +1218,7 @@ namespace vgEngine
 
             // The hour is the last two characters before the first ':', trimmed, so " 9:05" gives
             // "9"; minutes are the first two characters after it.
-            string[] sA = arg1.Split(':');
+            string[] sA = sDigitStringIn.Split(':');
 
             sHH = sA[0].Substring(sA[0].Length - 2).Trim();
             sNN = sA[1].Substring(0, 2);
@@ -1201,7 +1226,7 @@ namespace vgEngine
 
             // Any "PM" anywhere in the text, in any case, selects pm; the hour is not converted
             // and is spoken through Number, so "05" minutes become "5.wav".
-            if (arg1.ToUpper().Contains("PM"))
+            if (sDigitStringIn.ToUpper().Contains("PM"))
             {
                 sAMPM = "pm.wav";
             }
@@ -1214,14 +1239,14 @@ namespace vgEngine
 
 
         }
-        private string say_HHNN24_from_hhmm24(string arg1)
+        private string say_HHNN24_from_hhmm24(string sDigitStringIn)
         {
             myHost.trace_vgLib_SayNumbers("say_HHNN24_from_hhmm24 begin");
 
             string sHH;
             string sNN;
 
-            string[] sA = arg1.Split(':');
+            string[] sA = sDigitStringIn.Split(':');
 
             sHH = sA[0].Substring(sA[0].Length - 2).Trim();
             sNN = sA[1].Substring(0, 2);
@@ -1233,19 +1258,19 @@ namespace vgEngine
 
         }
 
-        private string DateTimeLongTime(string arg1)
+        private string DateTimeLongTime(string sDigitStringIn)
         {
             myHost.trace_vgLib_SayNumbers("DateTimeLongTime begin");
             string HH = "";
             string NN = "";
             string sTimeTemp = "";
 
-            if (arg1.Length < 11)
+            if (sDigitStringIn.Length < 11)
             {
                 return "";
             }
 
-            string[] sA = arg1.Split(':');
+            string[] sA = sDigitStringIn.Split(':');
             HH = sA[0].Substring(sA[0].Length - 2);
             NN = sA[1];
 
@@ -1253,12 +1278,10 @@ namespace vgEngine
 
             // Only the last two characters are checked, case-insensitively, for "pm" or "am"; the
             // hour is converted to 24-hour form because TimeHHNN derives am/pm itself.
-            if (arg1.Substring(arg1.Length - 2).ToLowerInvariant().Contains("pm") && iHH < 12)
+            if (sDigitStringIn.Substring(sDigitStringIn.Length - 2).ToLowerInvariant().Contains("pm") && iHH < 12)
                 iHH += 12;
-            else if (arg1.Substring(arg1.Length - 2).ToLowerInvariant().Contains("am") && iHH == 12)
+            else if (sDigitStringIn.Substring(sDigitStringIn.Length - 2).ToLowerInvariant().Contains("am") && iHH == 12)
                 iHH = 0;
-
-            HH = HH.Trim(' ');
 
             HH = iHH.ToString("00");
 

@@ -14,12 +14,12 @@ namespace welvaza.vgDb
 		/// FindNextCall, CallTrack and DELETE blocks are only logged, so "" can still come back
 		/// with those commands partly built.
 		/// </summary>
-		private string DbCommandsParamteresInit()
+		private string DbCommandsParametersInit()
 		{
 			// Only this first CreateCommand is guarded, so a connection that cannot create
 			// commands ends init here before anything else is built.
 			try { cmd_PortSelectList_Insert = conn_Main.CreateCommand(); }
-			catch (Exception e1) { LogExceptionError(0, "      DbCommandsParamteresInitCreateCommand", ref e1); return e1.ToString(); }
+			catch (Exception e1) { LogExceptionError(0, "      DbCommandsParametersInitCreateCommand", ref e1); return e1.ToString(); }
 
 			cmd_UpdateDateAndRetries = conn_Main.CreateCommand();
 			cmd_UpdateDateRetries_Oracle_1 = conn_Main.CreateCommand();
@@ -53,10 +53,10 @@ namespace welvaza.vgDb
 					}
 				}
 			}
-			catch (Exception e2) { LogExceptionError(0, "      DbCommandsParamteresInit cmd_UpdateDateAndRetries", ref e2); return e2.ToString(); }
+			catch (Exception e2) { LogExceptionError(0, "      DbCommandsParametersInit cmd_UpdateDateAndRetries", ref e2); return e2.ToString(); }
 
 			try { cmd_UpdateDateAndRetries.CommandText = strCmd; }
-			catch (Exception e3) { LogExceptionError(0, "      DbCommandsParamteresInit cmd_UpdateDateAndRetries.CommandText", ref e3); return e3.ToString(); }
+			catch (Exception e3) { LogExceptionError(0, "      DbCommandsParametersInit cmd_UpdateDateAndRetries.CommandText", ref e3); return e3.ToString(); }
 			try
 			{
 				// @dateActivateTimeNew is added only for non-Oracle, although the Oracle text also
@@ -129,13 +129,12 @@ namespace welvaza.vgDb
 				{
 					// The random GUID only gives the parameter its type. Each lookup has to
 					// overwrite it.
-					Guid GUID = Guid.NewGuid();
 					if (not_Oracle)
 					{
-						AddInputParamToCmd(ref cmd_FindNextCall_Stage2_GUID, "@guid", GUID, DbType.Guid);
+						AddInputParamToCmd(ref cmd_FindNextCall_Stage2_GUID, "@guid", Guid.NewGuid(), DbType.Guid);
 					}
 				}
-				catch (Exception e8) { LogExceptionError(0, "      DbCommandsParamteresInit AddOutputParamToCmd(ref cmd_FindNextCall_Stage2_GUID)", ref e8); return e8.ToString(); }
+				catch (Exception e8) { LogExceptionError(0, "      DbCommandsParametersInit AddOutputParamToCmd(ref cmd_FindNextCall_Stage2_GUID)", ref e8); return e8.ToString(); }
 
 				cmd_FindNextCall_Stage2_StandardActivationCheck = conn_Main.CreateCommand();
 				cmd_FindNextCall_Stage2_StandardActivationCheck.Parameters.Clear();
@@ -240,8 +239,7 @@ namespace welvaza.vgDb
 						// callque row with the same GUID. @guid is added before @iID, which
 						// matters for providers that bind parameters by position.
 						strCmd = "DELETE FROM callque WHERE ID=@iID; DELETE FROM porttouse WHERE CallGUID=@guid; DELETE FROM callque WHERE GUID=@guid;";
-						Guid guid = Guid.NewGuid();
-						AddInputParamToCmd(ref cmd_DeleteOneCall, "@guid", guid, DbType.Guid);
+						AddInputParamToCmd(ref cmd_DeleteOneCall, "@guid", Guid.NewGuid(), DbType.Guid);
 						AddInputParamToCmd(ref cmd_DeleteOneCall, "@iID", -1, DbType.Int32);
 					}
 					else

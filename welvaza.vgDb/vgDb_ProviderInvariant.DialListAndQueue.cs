@@ -27,11 +27,11 @@ namespace welvaza.vgDb
       // replaced by its default without failing the parse.
       try
       {
-        String squeExpireInMin;
+        String sRetriesCount;
         String sRetryDelayInMin;
         String strCallOptions_In;
         String sMinutesMore;
-        Int32 iMinutesMore = 0;
+        Int32 iPlusPos = 0;
         DateTime dateDialTime = DateTime.MinValue;
         int iCRParent = 0;
         string sDialInstructions_InclCallerAndContact;
@@ -120,10 +120,10 @@ namespace welvaza.vgDb
             if(sTempActivationTime.StartsWith("now",StringComparison.OrdinalIgnoreCase))
             {
               trace.Invoke(5,-1,"      DialListParseInputXML : ActivateTime 'Now+' [" + sTempActivationTime + "]" );
-              iMinutesMore = sTempActivationTime.IndexOf("+",0)+1;
-              if(iMinutesMore > 0)
+              iPlusPos = sTempActivationTime.IndexOf("+",0)+1;
+              if(iPlusPos > 0)
               {
-                sMinutesMore = sTempActivationTime.Substring(iMinutesMore);
+                sMinutesMore = sTempActivationTime.Substring(iPlusPos);
                 trace.Invoke(5,-1,"      DialListParseInputXML : ActivateTime 'Now+' sMinutes [" + sMinutesMore + "]" );
               }
               else
@@ -480,21 +480,21 @@ namespace welvaza.vgDb
 
         // CallRetries is read first and RetriesLeft only when it is empty. A missing value gives 2
         // retries and an unreadable one gives 0.
-        squeExpireInMin = ExtractXmlSectionFromStr(sDialInstructions_InclCallerAndContact,"CallRetries");
-        if(squeExpireInMin == "") 
+        sRetriesCount = ExtractXmlSectionFromStr(sDialInstructions_InclCallerAndContact,"CallRetries");
+        if(sRetriesCount == "") 
         { 
-          squeExpireInMin = ExtractXmlSectionFromStr(sDialInstructions_InclCallerAndContact,"RetriesLeft");
+          sRetriesCount = ExtractXmlSectionFromStr(sDialInstructions_InclCallerAndContact,"RetriesLeft");
         }
-        if(squeExpireInMin == "" )
+        if(sRetriesCount == "" )
         {
           oThisOutCall.iRetriesCount = 2;
         } else {
           try
           {
-            oThisOutCall.iRetriesCount = Convert.ToInt32(squeExpireInMin);
+            oThisOutCall.iRetriesCount = Convert.ToInt32(sRetriesCount);
           } catch
           {
-            trace.Invoke(2,-1,"      OutDial input file: invalid iRetriesCount field [" + squeExpireInMin + "], setting iRetriesCount=0");
+            trace.Invoke(2,-1,"      OutDial input file: invalid iRetriesCount field [" + sRetriesCount + "], setting iRetriesCount=0");
             oThisOutCall.iRetriesCount = 0;
           }
         }
@@ -781,7 +781,7 @@ namespace welvaza.vgDb
     /// </summary>
     private void DbProcessQueue_Callback_OnWorkException(object sender, ProcessingQueueExceptionEventArgs args)
     {
-      Exception ex = (Exception) (args.Exception);
+      Exception ex = args.Exception;
       LogExceptionError(0,"procQueCallback ",ref ex);
     }
 
@@ -795,7 +795,7 @@ namespace welvaza.vgDb
       // fails to run. bCallTrack_Table_Exists is set only after the script has run.
       try
       {
-        trace.Invoke(5,0,"      Db_CreateTables start. Database=["+ conn.Database.ToString() + "]" );
+        trace.Invoke(5,0,"      Db_CreateTables start. Database=["+ conn.Database + "]" );
 
         var sCreateDbCommand = "";
 
@@ -808,7 +808,7 @@ namespace welvaza.vgDb
         // entry executable is used when present; otherwise Db_Create.sql is used.
         var createTablesFileNamePath = System.IO.File.Exists ( sCreateDbFileNamePath_Preferred ) ? sCreateDbFileNamePath_Preferred : sCreateDbFileNamePath_Default;
 
-        var sTimeStart = DateTime.Now;
+        var dtTimeStart = DateTime.Now;
         using var sqlCreateTableStructureCommand = conn.CreateCommand();
 
         try
@@ -840,11 +840,11 @@ namespace welvaza.vgDb
           trace.Invoke(5,-1,"      dial  CreateTableStructureSqlCommand:" + Environment.NewLine + sqlCreateTableStructureCommand.CommandText);
           sqlCreateTableStructureCommand.ExecuteNonQuery();
 
-          var sTimeStop = DateTime.Now;
+          var dtTimeStop = DateTime.Now;
           // Elapsed ticks as seconds, logged to three decimals: 12,345,678 ticks gives "1.235".
-          double sDbUpdateTimeSpentInSeconds = TimeSpan.FromTicks(sTimeStop.Ticks - sTimeStart.Ticks).TotalSeconds;
+          double dDbUpdateTimeSpentInSeconds = TimeSpan.FromTicks(dtTimeStop.Ticks - dtTimeStart.Ticks).TotalSeconds;
 
-          trace.Invoke(5,0,string.Format("      dial  DbOutDialQue_CreateDb completed in {0:0.000} seconds", sDbUpdateTimeSpentInSeconds));
+          trace.Invoke(5,0,string.Format("      dial  DbOutDialQue_CreateDb completed in {0:0.000} seconds", dDbUpdateTimeSpentInSeconds));
           bCallTrack_Table_Exists = true;
         }
         catch (Exception ex)

@@ -35,9 +35,9 @@ namespace welvaza.vgDb
 			}
 			EventArgsNextOutboundCall eventArgsNextOutboundCall = new EventArgsNextOutboundCall();
 			eventArgsNextOutboundCall.oOutCallData = oOutCallData;
-			DbDataReader dbDataReader_Stage = null;
+			DbDataReader dbDataReader_Stage1 = null;
 			DbDataReader dbDataReader_Stage2 = null;
-			Guid guidx = Guid.Empty;
+			Guid guidStage1 = Guid.Empty;
 			try
 			{
 				// When the connection is missing or dead, this request only reopens it and reports
@@ -118,7 +118,7 @@ namespace welvaza.vgDb
 						try
 						{
 							oOutCallData.datetimeWorkOnStage1Started = DateTime.Now;
-							dbDataReader_Stage = cmd_FindNextCall_Stage1_AnyPort.ExecuteReader(CommandBehavior.SingleRow);
+							dbDataReader_Stage1 = cmd_FindNextCall_Stage1_AnyPort.ExecuteReader(CommandBehavior.SingleRow);
 						}
 						catch (Exception ex)
 						{
@@ -167,17 +167,17 @@ namespace welvaza.vgDb
 							// has the (empty) result when cleanup runs.
 							FindCallCompleted(this, eventArgsNextOutboundCall);
 							trace(5, args.Work.iLineId, "      dial  " + "ex Stage1_AnyPort_ExecuteReader complete, returning without any data.");
-							if (dbDataReader_Stage != null)
+							if (dbDataReader_Stage1 != null)
 							{
 								trace(8, iLineId, "      dr_findcall_stage1 delete start");
-								dbDataReader_Stage.Close();
-								dbDataReader_Stage.Dispose();
-								dbDataReader_Stage = null;
+								dbDataReader_Stage1.Close();
+								dbDataReader_Stage1.Dispose();
+								dbDataReader_Stage1 = null;
 								trace(8, iLineId, "      dr_findcall_stage1 delete completed");
 							}
 							return;
 						}
-						trace(12, args.Work.iLineId, "      dial  " + "cmd_FindNextCall_Stage1_AnyPort_ExecuteReader returned HasRows=" + dbDataReader_Stage.HasRows);
+						trace(12, args.Work.iLineId, "      dial  " + "cmd_FindNextCall_Stage1_AnyPort_ExecuteReader returned HasRows=" + dbDataReader_Stage1.HasRows);
 					}
 					else
 					{
@@ -194,10 +194,10 @@ namespace welvaza.vgDb
 						cmd_FindNextCall_Stage1_SpecificPort.Parameters["@portNumberAllPorts"].Value = -1;
 						trace(15, args.Work.iLineId, "      dial  " + "cmd_FindNextCall_Stage1_SpecificPort_ExecuteReader call (port=" + args.Work.iPortNbr + ", iTimeNow=" + iTimeNow + ")");
 						oOutCallData.datetimeWorkOnStage1Started = DateTime.Now;
-						dbDataReader_Stage = cmd_FindNextCall_Stage1_SpecificPort.ExecuteReader(CommandBehavior.SingleRow);
+						dbDataReader_Stage1 = cmd_FindNextCall_Stage1_SpecificPort.ExecuteReader(CommandBehavior.SingleRow);
 						trace(15, args.Work.iLineId, "      dial  " + "cmd_FindNextCall_Stage1_SpecificPort ExecuteReader returned");
 					}
-					bool bWeHaveDataToRead = dbDataReader_Stage.Read();
+					bool bWeHaveDataToRead = dbDataReader_Stage1.Read();
 					oOutCallData.datetimeWorkOnStage1Completed = DateTime.Now;
 					// From here on, 0 rather than -1 means "searched, nothing found".
 					oOutCallData.iID = 0;
@@ -209,7 +209,7 @@ namespace welvaza.vgDb
 							// Parses via ToString so numeric types of any width or provider
 							// convert alike. On failure iID stays 0 and only the guid can still
 							// identify the row.
-							oOutCallData.iID = Convert.ToInt32(dbDataReader_Stage.GetValue(0).ToString());
+							oOutCallData.iID = Convert.ToInt32(dbDataReader_Stage1.GetValue(0).ToString());
 						}
 						catch (Exception ex)
 						{
@@ -221,8 +221,8 @@ namespace welvaza.vgDb
 							{
 								// Column 1 is read as a GUID only when the link field starts with
 								// "GUID". A DBNull throws and leaves guid Empty.
-								guidx = dbDataReader_Stage.GetGuid(1);
-								oOutCallData.guid = guidx;
+								guidStage1 = dbDataReader_Stage1.GetGuid(1);
+								oOutCallData.guid = guidStage1;
 							}
 							catch (Exception)
 							{
@@ -237,9 +237,9 @@ namespace welvaza.vgDb
 					}
 					try
 					{
-						dbDataReader_Stage.Close();
-						dbDataReader_Stage.Dispose();
-						dbDataReader_Stage = null;
+						dbDataReader_Stage1.Close();
+						dbDataReader_Stage1.Dispose();
+						dbDataReader_Stage1 = null;
 						trace(15, args.Work.iLineId, "      dial  " + " dr_findcall_stage1 delete complete");
 					}
 					catch (Exception ex)
@@ -264,10 +264,10 @@ namespace welvaza.vgDb
 							dbDataReader_Stage2 = cmd_FindNextCall_Stage2_ID.ExecuteReader(CommandBehavior.SingleRow);
 							trace(8, args.Work.iLineId, "      dial  cmd_FindNextCall_Stage2_ID ExecuteReader returned");
 						}
-						if (!bStage2Run && guidx != Guid.Empty)
+						if (!bStage2Run && guidStage1 != Guid.Empty)
 						{
 							bStage2Run = true;
-							cmd_FindNextCall_Stage2_GUID.Parameters["@guid"].Value = guidx;
+							cmd_FindNextCall_Stage2_GUID.Parameters["@guid"].Value = guidStage1;
 							trace(8, args.Work.iLineId, "      dial  cmd_FindNextCall_Stage2_GUID ExecuteReader call SQL=[" + cmd_FindNextCall_Stage2_GUID.CommandText + "]");
 							dbDataReader_Stage2 = cmd_FindNextCall_Stage2_GUID.ExecuteReader(CommandBehavior.SingleRow);
 							trace(8, args.Work.iLineId, "      dial  cmd_FindNextCall_Stage2_GUID ExecuteReader returned");
@@ -289,11 +289,11 @@ namespace welvaza.vgDb
 				trace(3, args.Work.iLineId, "      dial  " + "ex stage1 complete");
 				try
 				{
-					if (dbDataReader_Stage != null)
+					if (dbDataReader_Stage1 != null)
 					{
-						dbDataReader_Stage.Close();
-						dbDataReader_Stage.Dispose();
-						dbDataReader_Stage = null;
+						dbDataReader_Stage1.Close();
+						dbDataReader_Stage1.Dispose();
+						dbDataReader_Stage1 = null;
 					}
 				}
 				catch (Exception ex2)
@@ -369,8 +369,7 @@ namespace welvaza.vgDb
 									trace(9, -1, "      dial  " + "db    findcall idx" + i + " : " + dbDataReader_Stage2.GetName(i) + " : " + dbDataReader_Stage2.GetValue(i));
 									if (dbDataReader_Stage2.GetName(i).Equals("ID", StringComparison.CurrentCultureIgnoreCase))
 									{
-										int iIdValue = Convert.ToInt32(dbDataReader_Stage2.GetValue(i).ToString());
-										oOutCallData.iID = iIdValue;
+										oOutCallData.iID = Convert.ToInt32(dbDataReader_Stage2.GetValue(i).ToString());
 									}
 								}
 								dbDataReader_Stage2.Close();
@@ -752,11 +751,11 @@ namespace welvaza.vgDb
 								}
 								try
 								{
-									if (dbDataReader_Stage != null)
+									if (dbDataReader_Stage1 != null)
 									{
-										dbDataReader_Stage.Close();
-										dbDataReader_Stage.Dispose();
-										dbDataReader_Stage = null;
+										dbDataReader_Stage1.Close();
+										dbDataReader_Stage1.Dispose();
+										dbDataReader_Stage1 = null;
 									}
 								}
 								catch (Exception ex) 

@@ -140,9 +140,8 @@ namespace welvaza.vgDb
                     trace(15, -1, "      dial  cmdCQ : " + sCmd_CQ);
 
                     // A fresh GUID is generated for every queued call.
-                    Guid guid_temp = Guid.NewGuid();
                     if (not_Oracle)
-                        AddInputParamToCmd(ref cmdCQ, "@guid", guid_temp, DbType.Guid);
+                        AddInputParamToCmd(ref cmdCQ, "@guid", Guid.NewGuid(), DbType.Guid);
                     // These initial values only create each parameter with its DbType. Every one
                     // is overwritten from oOutCallData further down.
                     AddInputParamToCmd(ref cmdCQ, "@strNbrToDial", "", DbType.String);
@@ -274,8 +273,7 @@ namespace welvaza.vgDb
                     if (not_Oracle)
                     {
                         // This GUID is generated separately from the one in the callque command.
-                        Guid xtmpGUID = Guid.NewGuid();
-                        AddInputParamToCmd(ref cmdPU, "@guid", xtmpGUID, DbType.Guid);
+                        AddInputParamToCmd(ref cmdPU, "@guid", Guid.NewGuid(), DbType.Guid);
                     }
 
                     AddInputParamToCmd(ref cmdPU, "@iPortNumber", -1, DbType.Int32);

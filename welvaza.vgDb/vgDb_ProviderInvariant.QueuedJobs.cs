@@ -25,7 +25,7 @@ namespace welvaza.vgDb
             {
                 bool bLogExecution = true;
 
-                cmd_CoreSql.CommandText = (String)args.Work.sSQL_CoreSqlStatement; ;
+                cmd_CoreSql.CommandText = args.Work.sSQL_CoreSqlStatement;
                 // Statements starting with "INSERT into stats_" (any case) are not traced before
                 // or after execution. All other statements are traced at level 13.
                 if (cmd_CoreSql.CommandText.StartsWith("INSERT into stats_", StringComparison.OrdinalIgnoreCase))
@@ -216,7 +216,7 @@ namespace welvaza.vgDb
             cmd_CoreSql = conn_Main.CreateCommand();
             try
             {
-                cmd_CoreSql.CommandText = (String)sSQL_CoreSqlStatement;
+                cmd_CoreSql.CommandText = sSQL_CoreSqlStatement;
                 AddInputParamToCmd(ref cmd_CoreSql, "@guidDialoutGuid", guid_in, System.Data.DbType.Guid);
 
                 trace(7, -1, "      db    Db_UpdateCallTrack call: " + cmd_CoreSql.CommandText);
@@ -239,12 +239,9 @@ namespace welvaza.vgDb
         private void DbInsert_InputFiles(string strPath, string strFnamePrefix, string strFnameSuffix)
         {
 
-            /* Directory Path */
-            string FolderName = strPath;
-
-            if (System.IO.Directory.Exists(FolderName))
+            if (System.IO.Directory.Exists(strPath))
             {
-                System.IO.DirectoryInfo di = new System.IO.DirectoryInfo(FolderName);
+                System.IO.DirectoryInfo di = new System.IO.DirectoryInfo(strPath);
                 System.IO.FileInfo[] rgFiles = di.GetFiles(strFnamePrefix + "*" + strFnameSuffix);
 
                 for (int z = 0; z < rgFiles.Length; z++)
@@ -406,7 +403,7 @@ namespace welvaza.vgDb
             int iTime = Int32.Parse(dtNow.ToString("HHmm"));
             string str3CharTime = Today_To_3Char(dtNow);
 
-            string str = "((callque.TimeStart_" + str3CharTime + " <= " + iTime + ") AND (callque.TimeStop_" + str3CharTime + " > " + iTime + ")) ";
+            string strTimeWindow = "((callque.TimeStart_" + str3CharTime + " <= " + iTime + ") AND (callque.TimeStop_" + str3CharTime + " > " + iTime + ")) ";
         
             // By default Oracle and SQLite get a plain SELECT and every other provider gets SELECT
             // TOP 1. A configured prefix replaces this entirely, so it must include SELECT and any
@@ -455,7 +452,7 @@ namespace welvaza.vgDb
             if (is_Oracle)
             {
                 strRetVal = strRetVal + strSqlFieldSelectList + " FROM callque WHERE "
-                    + " ( (callque.ActivateTime <= to_date('" + System.DateTime.Now.ToString("dd-MMM-yyyy HH:mm:ss") + "', 'dd-mon-yyyy hh24:mi:ss')) AND " + str + " AND (callque.RetriesLeft >= 0) AND Scheduler=" + iScheduler + ") "
+                    + " ( (callque.ActivateTime <= to_date('" + System.DateTime.Now.ToString("dd-MMM-yyyy HH:mm:ss") + "', 'dd-mon-yyyy hh24:mi:ss')) AND " + strTimeWindow + " AND (callque.RetriesLeft >= 0) AND Scheduler=" + iScheduler + ") "
                     + strSQL_UserConfigurable_Suffix;
             }
             else
@@ -463,7 +460,7 @@ namespace welvaza.vgDb
                 // The caller must bind @dateNow. This form ends with ';' and the Oracle form does
                 // not.
                 strRetVal = strRetVal + strSqlFieldSelectList + " FROM callque WHERE "
-                    + " ( (callque.ActivateTime <= @dateNow) AND " + str + ") "
+                    + " ( (callque.ActivateTime <= @dateNow) AND " + strTimeWindow + ") "
                     + strSQL_UserConfigurable_Suffix + ";";
             }
 
@@ -498,7 +495,7 @@ namespace welvaza.vgDb
             
             // Uses the same start-inclusive, stop-exclusive window as stage 2, but the current
             // time comes from @time4charNow.
-            string strText2 = "((porttouse.TimeStart_" + strTodayDOW + " <= @time4charNow) AND (porttouse.TimeStop_" + strTodayDOW + " > @time4charNow)) ";
+            string strTimeWindow = "((porttouse.TimeStart_" + strTodayDOW + " <= @time4charNow) AND (porttouse.TimeStop_" + strTodayDOW + " > @time4charNow)) ";
 
             string strScheduler = "(porttouse.Scheduler = @iScheduler)";
 
@@ -532,25 +529,25 @@ namespace welvaza.vgDb
                 }
             }
 
-            string strQueryCallDubTelPart1;
-            strQueryCallDubTelPart1 = "porttouse.CallID";
+            string strPortToUseFields;
+            strPortToUseFields = "porttouse.CallID";
 
             // The result has two columns, or three when the link field starts with "GUID": CallID,
             // CallGUID, ActivateTime.
             if (zConfigXml_sDialer_OutDialQue_PortToUse_LinkField.StartsWith("GUID", StringComparison.OrdinalIgnoreCase))
             {
-                strQueryCallDubTelPart1 = strQueryCallDubTelPart1 + ", porttouse.CallGUID";
+                strPortToUseFields = strPortToUseFields + ", porttouse.CallGUID";
             }
 
-            strQueryCallDubTelPart1 = strQueryCallDubTelPart1 + ", porttouse.ActivateTime";
+            strPortToUseFields = strPortToUseFields + ", porttouse.ActivateTime";
 
             // A port of 0 or below drops the port filter. A positive port matches rows for that
             // port or rows for @portNumberAllPorts.
             if (iPortNbr <= 0)
             {
                 // this version gets the next call for ANY port
-                strRetVal = strRetVal + strQueryCallDubTelPart1 + " FROM porttouse WHERE ( "
-                    + strSQL_WhereExtraFields + " AND " + strText2 + " AND " + strScheduler
+                strRetVal = strRetVal + strPortToUseFields + " FROM porttouse WHERE ( "
+                    + strSQL_WhereExtraFields + " AND " + strTimeWindow + " AND " + strScheduler
                     + ") "
                     + strSQL_UserConfigurable_Suffix
                     + ";";
@@ -558,9 +555,9 @@ namespace welvaza.vgDb
             else
             {
                 // WHERE [ ] AND ( ((porttouse.PortNumber=@portNumber) OR (porttouse.PortNumber=@portNumberAllPorts)) AND [ ] AND [ ])
-                strRetVal = strRetVal + strQueryCallDubTelPart1 + " FROM porttouse WHERE ( " +
+                strRetVal = strRetVal + strPortToUseFields + " FROM porttouse WHERE ( " +
                     "((porttouse.PortNumber=@portNumber) OR (porttouse.PortNumber=@portNumberAllPorts))" +
-                    " AND " + strSQL_WhereExtraFields + " AND " + strText2 + " AND " + strScheduler + ") "
+                    " AND " + strSQL_WhereExtraFields + " AND " + strTimeWindow + " AND " + strScheduler + ") "
                     + strSQL_UserConfigurable_Suffix
                     + ";";
             }
@@ -573,12 +570,12 @@ namespace welvaza.vgDb
 
         string BuildSQL_FindNextCall_Stage2_ID()
         {
-            return ("SELECT " + strSqlFieldSelectList + " FROM callque WHERE callque.ID = @ID;"); ;
+            return ("SELECT " + strSqlFieldSelectList + " FROM callque WHERE callque.ID = @ID;");
         }
 
         string BuildSQL_FindNextCall_Stage2_GUID()
         {
-            return ("SELECT " + strSqlFieldSelectList + " FROM callque WHERE callque.guid = @guid;"); ;
+            return ("SELECT " + strSqlFieldSelectList + " FROM callque WHERE callque.guid = @guid;");
         }
 
 
@@ -609,29 +606,30 @@ namespace welvaza.vgDb
         /// Returns the text between the first &lt;strSection&gt; and the following
         /// &lt;/strSection&gt;, compared case-insensitively. It returns "" if either tag is
         /// missing; tags carrying attributes are not matched. Example:
-        /// "&lt;a&gt;&lt;b&gt;hi&lt;/b&gt;&lt;/a&gt;" with "b" gives i2=4, i3=3, i1=9, so
-        /// Substring(6, 2) = "hi".
+        /// "&lt;a&gt;&lt;b&gt;hi&lt;/b&gt;&lt;/a&gt;" with "b" gives iStartTagPos=4, iStartTagLen=3,
+        /// iCloseTagPos=9, so Substring(6, 2) = "hi".
         /// </summary>
         private string ExtractXmlSectionFromStr(string strIn, string strSection)
         {
             try
             {
-                int i1 = 0;
-                int i2 = 0;
-                int i3 = 0;
+                int iCloseTagPos = 0;
+                int iStartTagPos = 0;
+                int iStartTagLen = 0;
 
                 string strStartTag = "<" + strSection + ">";
                 string strCloseTag = "</" + strSection + ">";
 
-                // i2 and i1 are 1-based positions (IndexOf + 1), so 0 means not found.
-                i2 = strIn.IndexOf(strStartTag, 0, StringComparison.OrdinalIgnoreCase) + 1;
-                i3 = strStartTag.Length;
-                if (i2 > 0)
+                // iStartTagPos and iCloseTagPos are 1-based positions (IndexOf + 1), so 0 means not
+                // found.
+                iStartTagPos = strIn.IndexOf(strStartTag, 0, StringComparison.OrdinalIgnoreCase) + 1;
+                iStartTagLen = strStartTag.Length;
+                if (iStartTagPos > 0)
                 {
 
-                    i1 = strIn.IndexOf(strCloseTag, i2 - 1, StringComparison.OrdinalIgnoreCase) + 1;
-                    if (i1 > 0)
-                        return (strIn.Substring(i2 + i3 - 1, i1 - (i2 + i3)));
+                    iCloseTagPos = strIn.IndexOf(strCloseTag, iStartTagPos - 1, StringComparison.OrdinalIgnoreCase) + 1;
+                    if (iCloseTagPos > 0)
+                        return (strIn.Substring(iStartTagPos + iStartTagLen - 1, iCloseTagPos - (iStartTagPos + iStartTagLen)));
                     else
                         return "";
                 }
@@ -657,9 +655,6 @@ namespace welvaza.vgDb
             // counting nested tags of the same name. On success lStartPosInString moves to the
             // 1-based position of the matching close tag, so the next call continues after this
             // entry. On "" it is left unchanged.
-            int i1 = 0;
-            int i2 = 0;
-            int i3 = 0;
             string strStartTag = null;
             string strCloseTag = null;
             int lTagLenghtIn_strStartTag = 0;
@@ -771,7 +766,6 @@ namespace welvaza.vgDb
             try
             {
                 XmlNode xmlSubEntry = null;
-                string sTest = "[ms:string-compare(., '" + strSubEntry + "', 'en-US', 'i') = 0]";
                 // The sub-entry name is used directly as an XPath, so it matches case-sensitively.
                 // A missing node sets strDest to ""; an exception leaves strDest unchanged.
                 // InnerXml keeps child markup and escaped entities such as "&amp;".

@@ -16,12 +16,6 @@ namespace welvaza.vgDb
     public partial class vgDb_ProviderInvariant
     {
         //--------------------------------------------------------------------------------------------------------
-        private static string OracleQuoteEscape(string sValue)
-        {
-            return sValue == null ? "" : sValue.Replace("'", "''");
-        }
-
-        //--------------------------------------------------------------------------------------------------------
         public string Db_Insert_List(clsDialerDb_OutCallData oOutCallData, List<clsFullTelNbr> listDestDetailsToDial)
         {
             bool bListMutexHeld = false;
@@ -80,20 +74,20 @@ namespace welvaza.vgDb
                                 + ", " + Convert.ToInt32(oOutCallData.datetimeDialWindow_Fri_Stop.ToString("Hmm"))
                                 + ", " + Convert.ToInt32(oOutCallData.datetimeDialWindow_Sat_Stop.ToString("Hmm"))
                                 + ", " + Convert.ToInt32(oOutCallData.datetimeDialWindow_Sun_Stop.ToString("Hmm"))
-                                + ", '" + OracleQuoteEscape(oOutCallData.strCampaignName) + "'"
+                                + ", '" + Db_Oracle_QuoteLiteral(oOutCallData.strCampaignName) + "'"
                                 + ", " + oOutCallData.iScheduler
                                 + ", " + oOutCallData.iCallPriority
-                                + ", '" + OracleQuoteEscape(oOutCallData.strOnAnswerLive) + "'"
-                                + ", '" + OracleQuoteEscape(oOutCallData.strOnAnswerMachine) + "'"
-                                + ", '" + OracleQuoteEscape(oOutCallData.strOnAnswerFax) + "'"
-                                + ", '" + OracleQuoteEscape(oOutCallData.strScriptOnNotAnswered) + "'"
-                                + ", '" + OracleQuoteEscape(oOutCallData.strScriptOnRetriesExhausted) + "'"
+                                + ", '" + Db_Oracle_QuoteLiteral(oOutCallData.strOnAnswerLive) + "'"
+                                + ", '" + Db_Oracle_QuoteLiteral(oOutCallData.strOnAnswerMachine) + "'"
+                                + ", '" + Db_Oracle_QuoteLiteral(oOutCallData.strOnAnswerFax) + "'"
+                                + ", '" + Db_Oracle_QuoteLiteral(oOutCallData.strScriptOnNotAnswered) + "'"
+                                + ", '" + Db_Oracle_QuoteLiteral(oOutCallData.strScriptOnRetriesExhausted) + "'"
                                 + ", " + oOutCallData.iAnswerTimeout
                                 + ", " + oOutCallData.iRetriesCount
                                 + ", " + oOutCallData.iRetriesDelay
-                                + ", '" + OracleQuoteEscape(oOutCallData.sOutCallRVs) + "'"
-                                + ", '" + OracleQuoteEscape(oOutCallData.strCallOptions) + "'"
-                                + ", '" + OracleQuoteEscape(oOutCallData.strEscalationCalls) + "'"
+                                + ", '" + Db_Oracle_QuoteLiteral(oOutCallData.sOutCallRVs) + "'"
+                                + ", '" + Db_Oracle_QuoteLiteral(oOutCallData.strCallOptions) + "'"
+                                + ", '" + Db_Oracle_QuoteLiteral(oOutCallData.strEscalationCalls) + "'"
                                 + ")"
                                 ;
 
@@ -106,7 +100,7 @@ namespace welvaza.vgDb
 
                         foreach (clsFullTelNbr oDest in listDestDetailsToDial)
                         {
-                            string sql_GUID_MID_PREF = "'" + System.Guid.NewGuid().ToString() + "', '" + OracleQuoteEscape(oDest.sMid) + "', '" + OracleQuoteEscape(oDest.sPrefix) + "', ";
+                            string sql_GUID_MID_PREF = "'" + System.Guid.NewGuid().ToString() + "', '" + Db_Oracle_QuoteLiteral(oDest.sMid) + "', '" + Db_Oracle_QuoteLiteral(oDest.sPrefix) + "', ";
                             string sql = sql_A + sql_GUID_MID_PREF + sql_C;
 
                             trace(10, 0, "      dial  Db_Insert_List oracle sql [" + sql + "] ");
@@ -458,7 +452,6 @@ namespace welvaza.vgDb
 
                         if (dr_runsql_json.HasRows)
                         {
-                            sJsonOut = "someDate|moreData";
                             StringBuilder s = new StringBuilder();
                             WriteDataReaderToJson(ref s, dr_runsql_json);
                             sJsonOut = s.ToString();

@@ -578,8 +578,8 @@ namespace welvaza.vgDb
                 }
                 catch (Exception ex)
                 {
-                    trace(5, 0, "ERROR Db_Open conn.Open, ex: " + ex.Message.ToString());
-                    if (ex.Message.ToString().Contains("Unable to read data from the transport connection"))
+                    trace(5, 0, "ERROR Db_Open conn.Open, ex: " + ex.Message);
+                    if (ex.Message.Contains("Unable to read data from the transport connection"))
                     {
                         trace(5, 0, "NOTE  check that remote database accepts remote connections. (eg. edit pg_hba.conf on Postgres)");
                     }
@@ -613,7 +613,7 @@ namespace welvaza.vgDb
                 }
                 catch (Exception ex)
                 {
-                    trace(5, 0, "      Db_Open Db_TestTables : " + ex.Message.ToString());
+                    trace(5, 0, "      Db_Open Db_TestTables : " + ex.Message);
                 }
 
 
@@ -685,7 +685,7 @@ namespace welvaza.vgDb
                     catch
                     {
                     }
-                    return "ERROR:" + ex.Message.ToString();
+                    return "ERROR:" + ex.Message;
                 }
 
 
@@ -694,15 +694,15 @@ namespace welvaza.vgDb
 
                 try
                 {
-                    trace(5, 0, "      Db_Open DbCommandsParamteresInit next. conn=" + conn_Main);
+                    trace(5, 0, "      Db_Open DbCommandsParametersInit next. conn=" + conn_Main);
 
                     // If command setup fails the error is only traced, and init is still marked
                     // complete.
-                    DbCommandsParamteresInit();
+                    DbCommandsParametersInit();
                 }
                 catch (Exception ex)
                 {
-                    trace(5, 0, "      DbCommandsParamteresInit : " + ex.ToString());
+                    trace(5, 0, "      DbCommandsParametersInit : " + ex.ToString());
                 }
 
 

@@ -48,7 +48,7 @@ namespace welvaza.vgDb
         public delegate int delegate_DoWork(object sender, ProcessingQueueEventArgs<T> args);
         public delegate void delegate_WorkException(object sender, ProcessingQueueExceptionEventArgs args);
 
-        public event delegate_DoWork the_function_DoWork;
+        public event delegate_DoWork event_DoWork;
         public event delegate_WorkException event_WorkException;
 
         private readonly Queue<T> workQueue = new Queue<T>();
@@ -116,9 +116,9 @@ namespace welvaza.vgDb
 
                 try
                 {
-                    if (the_function_DoWork != null)
+                    if (event_DoWork != null)
                     {
-                        the_function_DoWork(this, new ProcessingQueueEventArgs<T>(work));
+                        event_DoWork(this, new ProcessingQueueEventArgs<T>(work));
                     }
                 }
                 catch (Exception ex)

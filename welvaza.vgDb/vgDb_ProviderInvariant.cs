@@ -152,7 +152,7 @@ namespace welvaza.vgDb
             this.processQueue = new CProcessingQueue<vgServicesInterfaces.zDialerDb_DbCmdParams>();
             // Queued database commands are run by DbProcessQueue_DoQueuedWork on the queue's
             // consumer thread, and its exceptions go to the callback below.
-            this.processQueue.the_function_DoWork += new CProcessingQueue<vgServicesInterfaces.zDialerDb_DbCmdParams>.delegate_DoWork(this.DbProcessQueue_DoQueuedWork);
+            this.processQueue.event_DoWork += new CProcessingQueue<vgServicesInterfaces.zDialerDb_DbCmdParams>.delegate_DoWork(this.DbProcessQueue_DoQueuedWork);
             this.processQueue.event_WorkException += new CProcessingQueue<vgServicesInterfaces.zDialerDb_DbCmdParams>.delegate_WorkException(this.DbProcessQueue_Callback_OnWorkException);
 
 

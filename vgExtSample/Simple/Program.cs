@@ -15,10 +15,8 @@ namespace vgExtSample
             // arguments throw before any connection is made.
             iPortId = Convert.ToInt32(args[0]);
 
-            string s1 = args[1];
-            string s2 = args[2];
             // Plain int addition: a sum past Int32.MaxValue wraps negative silently.
-            var rv = Convert.ToInt32(s1) + Convert.ToInt32(s2);
+            var rv = Convert.ToInt32(args[1]) + Convert.ToInt32(args[2]);
 
             // For 3 and 4 this sends "[vgExtSampleResult]{7}".
             sRv = "[vgExtSampleResult]{" + rv.ToString() + "}";

@@ -34,16 +34,16 @@ namespace VoiceGuide.Activity.Client {
             if ( strTypeOfConnectionToVoiceGuide.Equals("WCF") ) {
                 // not supported
             } else {
-                CommandLink_SetupoConnectionToVG_RemotingOverHttp();
+                CommandLink_SetupConnectionToVG_RemotingOverHttp();
             }
         }
 
         public CommandLink() {
-            CommandLink_SetupoConnectionToVG_RemotingOverHttp();
+            CommandLink_SetupConnectionToVG_RemotingOverHttp();
         }
 
-        private void CommandLink_SetupoConnectionToVG_RemotingOverHttp() {
-            trace("CommandLink_SetupoConnectionToVG_RemotingOverHttp start");
+        private void CommandLink_SetupConnectionToVG_RemotingOverHttp() {
+            trace("CommandLink_SetupConnectionToVG_RemotingOverHttp start");
 
             try {
                 // If the channel cannot be created, setup stops before registering or connecting,
@@ -52,7 +52,7 @@ namespace VoiceGuide.Activity.Client {
             } catch { return; }
 
             try {
-                trace("CommandLink_SetupoConnectionToVG_RemotingOverHttp RegisterChannel call");
+                trace("CommandLink_SetupConnectionToVG_RemotingOverHttp RegisterChannel call");
                 // A second RegisterChannel for the same HTTP channel name throws; swallowing it
                 // lets a later CommandLink reuse the channel that is already registered in this
                 // AppDomain. The false argument registers it without security.
@@ -77,7 +77,7 @@ namespace VoiceGuide.Activity.Client {
                 // The first real round trip to the server. Failures are swallowed so construction
                 // succeeds even when the server is down, so a caller only finds out on its own
                 // first call.
-                connectorToVoiceGuideCommandLink.Admin_TraceLogAdd_NoPrefix(-1, 8, "api   CommandLink_SetupoConnectionToVG_RemotingOverHttp completed");
+                connectorToVoiceGuideCommandLink.Admin_TraceLogAdd_NoPrefix(-1, 8, "api   CommandLink_SetupConnectionToVG_RemotingOverHttp completed");
             }
             catch {}
         }

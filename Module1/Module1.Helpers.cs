@@ -9,26 +9,22 @@ internal partial class Module1
 {
     internal static unsafe sbyte* strrchr(sbyte* _String, int _Ch)
     {
-        sbyte* result = rhp(_String, _Ch);
-        return result;
+        return rhp(_String, _Ch);
     }
 
     internal static unsafe void* @new(uint _Size, void* _Where)
     {
-        void* result = _Where;
-        return result;
+        return _Where;
     }
 
     internal static int IntMax()
     {
-        int result = int.MaxValue;
-        return result;
+        return int.MaxValue;
     }
 
     internal static unsafe sbyte* CharTraitsCopy(sbyte* _First1, sbyte* _First2, uint _Count)
     {
-        sbyte* result = (sbyte*)memcpy((void*)_First1, (void*)_First2, _Count);
-        return result;
+        return (sbyte*)memcpy(_First1, _First2, _Count);
     }
 
     internal static unsafe void CharTraitsAssign(sbyte* _Left, sbyte* _Right)
@@ -56,14 +52,12 @@ internal partial class Module1
 
     internal static uint SizeOfN(uint _Count)
     {
-        uint result = _Count;
-        return result;
+        return _Count;
     }
 
     internal static unsafe void* OperatorNew(uint _Bytes)
     {
-        void* result = @new((uint)_Bytes);
-        return result;
+        return @new(_Bytes);
     }
 
     /// <summary>
@@ -89,7 +83,7 @@ internal partial class Module1
 
     internal static unsafe void RuntimeErrorDestroy(std.runtime_error* param0)
     {
-        qof((std.exception*)param0);
+        ExceptionDestroy((std.exception*)param0);
     }
 
     internal static unsafe void SystemErrorBaseDestroy(std._System_error* param0)
@@ -120,23 +114,22 @@ internal partial class Module1
 
     internal static unsafe int extract_between_xmltag(sbyte* str, sbyte* sXmlTag, sbyte* returnedDataValue, int iMaxReturnedLength)
     {
-        int result = extract_between_xmltag(str, sXmlTag, returnedDataValue, 0, iMaxReturnedLength);
-        return result;
+        return extract_between_xmltag(str, sXmlTag, returnedDataValue, 0, iMaxReturnedLength);
     }
 
-    internal static unsafe void StringDestroy(std.cw* param0)
+    internal static unsafe void StringDestroy(std.basic_string* param0)
     {
-        CompressedPairDestroy((std.cx*)param0);
+        CompressedPairDestroy((std._Compressed_pair*)param0);
     }
 
-    internal static unsafe void CompressedPairDestroy(std.cx* param0)
+    internal static unsafe void CompressedPairDestroy(std._Compressed_pair* param0)
     {
-        StringValDestroy((std.cy*)param0);
+        StringValDestroy((std._String_val*)param0);
     }
 
-    internal static unsafe void StringValDestroy(std.cy* param0)
+    internal static unsafe void StringValDestroy(std._String_val* param0)
     {
-        BxtyDestroy((std.cy._Bxty*)param0);
+        BxtyDestroy((std._String_val._Bxty*)param0);
     }
 
     /// <summary>
@@ -144,11 +137,10 @@ internal partial class Module1
     /// </summary>
     internal static unsafe uint* MaxOf(uint* _Left, uint* _Right)
     {
-        uint* result = ((!(*_Left < *_Right)) ? _Left : _Right);
-        return result;
+        return (!(*_Left < *_Right)) ? _Left : _Right;
     }
 
-    internal static unsafe void BxtyDestroy(std.cy._Bxty* param0)
+    internal static unsafe void BxtyDestroy(std._String_val._Bxty* param0)
     {
     }
 
@@ -157,27 +149,16 @@ internal partial class Module1
     /// the object. At 16 or more, the first 4 bytes hold a pointer to heap storage.
     /// </summary>
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool StringValLarge(std.cy* param0)
+    internal static unsafe bool StringValLarge(std._String_val* param0)
     {
-        int num;
-        if (16u > (uint)(*(int*)((int)param0 + 20)))
-        {
-            num = 0;
-        }
-        else
-        {
-            num = 1;
-        }
-
-        bool result = num != 0;
-        return result;
+        return 16u <= (uint)(*(int*)((int)param0 + 20));
     }
 
     /// <summary>
     /// Returns the inline buffer or the heap pointer, depending on StringValLarge. Callers must not
     /// cache the pointer across a change of capacity.
     /// </summary>
-    internal static unsafe sbyte* StringValPtr(std.cy* param0)
+    internal static unsafe sbyte* StringValPtr(std._String_val* param0)
     {
         sbyte* result = (sbyte*)param0;
         if (StringValLarge(param0))
@@ -188,80 +169,69 @@ internal partial class Module1
         return result;
     }
 
-    internal static unsafe std.de* AllocatorCopy(std.de* param0, std.de* _Al)
+    internal static unsafe std.allocator* AllocatorCopy(std.allocator* param0, std.allocator* _Al)
     {
-        std.de* result = param0;
-        return result;
+        return param0;
     }
 
-    internal static unsafe std.cy* StringGetData(std.cw* param0)
+    internal static unsafe std._String_val* StringGetData(std.basic_string* param0)
     {
-        std.cy* result = PairGetSecond((std.cx*)param0);
-        return result;
+        return PairGetSecond((std._Compressed_pair*)param0);
     }
 
-    internal static unsafe std.cy* StringGetDataConst(std.cw* param0)
+    internal static unsafe std._String_val* StringGetDataConst(std.basic_string* param0)
     {
-        std.cy* result = PairGetSecondConst((std.cx*)param0);
-        return result;
+        return PairGetSecondConst((std._Compressed_pair*)param0);
     }
 
-    internal static unsafe std.de* StringGetAllocator(std.cw* param0)
+    internal static unsafe std.allocator* StringGetAllocator(std.basic_string* param0)
     {
-        std.de* result = PairGetFirst((std.cx*)param0);
-        return result;
+        return PairGetFirst((std._Compressed_pair*)param0);
     }
 
-    internal static unsafe std.de* StringGetAllocatorConst(std.cw* param0)
+    internal static unsafe std.allocator* StringGetAllocatorConst(std.basic_string* param0)
     {
-        std.de* result = PairGetFirstConst((std.cx*)param0);
-        return result;
+        return PairGetFirstConst((std._Compressed_pair*)param0);
     }
 
-    internal static unsafe void StringOrphanAll(std.cw* param0)
+    internal static unsafe void StringOrphanAll(std.basic_string* param0)
     {
         ContainerOrphanAll((std._Container_base0*)StringGetDataConst(param0));
     }
 
-    internal static unsafe sbyte* AllocatorAllocate(std.de* param0, uint _Count)
+    internal static unsafe sbyte* AllocatorAllocate(std.allocator* param0, uint _Count)
     {
-        sbyte* result = (sbyte*)Allocate(SizeOfN(_Count));
-        return result;
+        return (sbyte*)Allocate(SizeOfN(_Count));
     }
 
-    internal static unsafe void AllocatorDeallocate(std.de* param0, sbyte* _Ptr, uint _Count)
+    internal static unsafe void AllocatorDeallocate(std.allocator* param0, sbyte* _Ptr, uint _Count)
     {
-        qpw((void*)_Ptr, (uint)_Count);
+        Deallocate(_Ptr, _Count);
     }
 
-    internal static unsafe std.cy* PairGetSecond(std.cx* param0)
+    internal static unsafe std._String_val* PairGetSecond(std._Compressed_pair* param0)
     {
-        std.cy* result = (std.cy*)param0;
-        return result;
+        return (std._String_val*)param0;
     }
 
-    internal static unsafe std.cy* PairGetSecondConst(std.cx* param0)
+    internal static unsafe std._String_val* PairGetSecondConst(std._Compressed_pair* param0)
     {
-        std.cy* result = (std.cy*)param0;
-        return result;
+        return (std._String_val*)param0;
     }
 
-    internal static unsafe std.de* PairGetFirst(std.cx* param0)
+    internal static unsafe std.allocator* PairGetFirst(std._Compressed_pair* param0)
     {
-        std.de* result = (std.de*)param0;
-        return result;
+        return (std.allocator*)param0;
     }
 
-    internal static unsafe std.de* PairGetFirstConst(std.cx* param0)
+    internal static unsafe std.allocator* PairGetFirstConst(std._Compressed_pair* param0)
     {
-        std.de* result = (std.de*)param0;
-        return result;
+        return (std.allocator*)param0;
     }
 
-    internal static unsafe uint AllocatorMaxSize(std.de* _param0)
+    internal static unsafe uint AllocatorMaxSize(std.allocator* _param0)
     {
-        uint result = uint.MaxValue;
-        return result;
+        return uint.MaxValue;
     }
 
     /// <summary>
@@ -269,20 +239,18 @@ internal partial class Module1
     /// </summary>
     internal static unsafe uint* MinOf(uint* _Left, uint* _Right)
     {
-        uint* result = ((!(*_Right < *_Left)) ? _Left : _Right);
-        return result;
+        return (!(*_Right < *_Left)) ? _Left : _Right;
     }
 
     internal static unsafe sbyte* UnfancyPtr(sbyte* _Ptr)
     {
-        sbyte* result = _Ptr;
-        return result;
+        return _Ptr;
     }
 
-    internal static unsafe std.cw* StringConstruct(std.cw* param0, std.de* _Al)
+    internal static unsafe std.basic_string* StringConstruct(std.basic_string* param0, std.allocator* _Al)
     {
         std._One_then_variadic_args_t param1 = default(std._One_then_variadic_args_t);
-        CompressedPairConstruct((std.cx*)param0, param1, ForwardAllocator(_Al));
+        CompressedPairConstruct((std._Compressed_pair*)param0, param1, ForwardAllocator(_Al));
         return param0;
     }
 
@@ -296,11 +264,11 @@ internal partial class Module1
         void* result;
         if (_Bytes >= 4096u)
         {
-            result = AllocateManuallyVectorAligned((uint)_Bytes);
+            result = AllocateManuallyVectorAligned(_Bytes);
         }
         else if (_Bytes != 0)
         {
-            result = OperatorNew((uint)_Bytes);
+            result = OperatorNew(_Bytes);
         }
         else
         {
@@ -312,34 +280,32 @@ internal partial class Module1
 
     internal static unsafe sbyte** AddressOf(sbyte** _Val)
     {
-        sbyte** result = _Val;
+        return _Val;
+    }
+
+    internal static unsafe void AllocatorDestroy(std.allocator* param0, sbyte** _Ptr)
+    {
+    }
+
+    internal static unsafe void AllocatorConstructElement(std.allocator* param0, sbyte** _Ptr, sbyte** _Arg)
+    {
+        *(int*)@new(4u, _Ptr) = *(int*)ForwardPtr(_Arg);
+    }
+
+    internal static unsafe std._String_val._Bxty* BxtyConstruct(std._String_val._Bxty* result)
+    {
         return result;
     }
 
-    internal static unsafe void AllocatorDestroy(std.de* param0, sbyte** _Ptr)
+    internal static unsafe std.allocator* ForwardAllocator(std.allocator* _Arg)
     {
+        return _Arg;
     }
 
-    internal static unsafe void AllocatorConstructElement(std.de* param0, sbyte** _Ptr, sbyte** _Arg)
-    {
-        *(int*)@new((uint)4u, (void*)_Ptr) = *(int*)ForwardPtr((sbyte**)_Arg);
-    }
-
-    internal static unsafe std.cy._Bxty* BxtyConstruct(std.cy._Bxty* result)
-    {
-        return result;
-    }
-
-    internal static unsafe std.de* ForwardAllocator(std.de* _Arg)
-    {
-        std.de* result = _Arg;
-        return result;
-    }
-
-    internal static unsafe std.cx* CompressedPairConstruct(std.cx* param0, std._One_then_variadic_args_t param1, std.de* _Val1)
+    internal static unsafe std._Compressed_pair* CompressedPairConstruct(std._Compressed_pair* param0, std._One_then_variadic_args_t param1, std.allocator* _Val1)
     {
         ForwardAllocator(_Val1);
-        qpx((std.cy*)param0);
+        StringValConstruct((std._String_val*)param0);
         return param0;
     }
 
@@ -353,29 +319,28 @@ internal partial class Module1
         // The 35 extra bytes are 31 bytes of alignment slack plus 4 for the stored back-pointer.
         // If the addition wraps, the size is set to uint.MaxValue so the allocation fails rather
         // than coming back too small.
-        uint num = (uint)_Bytes + 35u;
+        uint num = _Bytes + 35u;
         if (num <= _Bytes)
         {
             num = uint.MaxValue;
         }
 
-        uint num2 = (uint)OperatorNew((uint)num);
+        uint num2 = (uint)OperatorNew(num);
         if (num2 == 0)
         {
             _invalid_parameter_noinfo_noreturn();
         }
 
-        // 4294967264u is ~31. Because of the +35, the result is always between 4 and 35 bytes past
-        // the raw pointer, so the slot at num3 - 4 lies inside the block.
-        uint num3 = (uint)( (uint)( (uint)num2 + 35u) & 4294967264u);
+        // Because of the +35, the result is always between 4 and 35 bytes past the raw pointer, so
+        // the slot at num3 - 4 lies inside the block.
+        uint num3 = (num2 + 35u) & ~31u;
         *(uint*)(num3 - 4u) = num2;
         return (void*)num3;
     }
 
     internal static unsafe sbyte** ForwardPtr(sbyte** _Arg)
     {
-        sbyte** result = _Arg;
-        return result;
+        return _Arg;
     }
 
     /// <summary>
@@ -387,7 +352,7 @@ internal partial class Module1
     {
         *(int*)str = 0;
         uint num;
-        if (Convert.ToBoolean((int)src != 0))
+        if (src != null)
         {
             num = strlen(src);
         }
@@ -399,39 +364,35 @@ internal partial class Module1
         *(int*)((int)str + 4) = (int)num;
         if (*(int*)((int)str + 4) != 0)
         {
-            *(int*)str = (int)apr_pstrmemdup(pool, src, (uint)( *(int*)((int)str + 4)));
+            *(int*)str = (int)apr_pstrmemdup(pool, src, (uint)*(int*)((int)str + 4));
         }
     }
 
     internal static unsafe mpf_stream_capabilities_t* SourceStreamCapabilitiesCreate(apr_pool_t* pool)
     {
-        mpf_stream_capabilities_t* result = mpf_stream_capabilities_create(mpf_stream_direction_e.STREAM_DIRECTION_RECEIVE, pool);
-        return result;
+        return mpf_stream_capabilities_create(mpf_stream_direction_e.STREAM_DIRECTION_RECEIVE, pool);
     }
 
     internal static unsafe int StreamDestroy(mpf_audio_stream_t* stream)
     {
-        int result = 1;
-        return result;
+        return 1;
     }
 
     internal static unsafe int StreamOpen(mpf_audio_stream_t* stream, mpf_codec_t* codec)
     {
-        int result = 1;
-        return result;
+        return 1;
     }
 
     internal static unsafe int StreamClose(mpf_audio_stream_t* stream)
     {
-        int result = 1;
-        return result;
+        return 1;
     }
 
     internal static unsafe void AptStringAssign2(apt_str_t* str, sbyte* src, apr_pool_t* pool)
     {
         *(int*)str = 0;
         uint num;
-        if (Convert.ToBoolean((int)src != 0))
+        if (src != null)
         {
             num = strlen(src);
         }
@@ -443,32 +404,28 @@ internal partial class Module1
         *(int*)((int)str + 4) = (int)num;
         if (*(int*)((int)str + 4) != 0)
         {
-            *(int*)str = (int)apr_pstrmemdup(pool, src, (uint)( *(int*)((int)str + 4)));
+            *(int*)str = (int)apr_pstrmemdup(pool, src, (uint)*(int*)((int)str + 4));
         }
     }
 
     internal static unsafe mpf_stream_capabilities_t* SinkStreamCapabilitiesCreate(apr_pool_t* pool)
     {
-        mpf_stream_capabilities_t* result = mpf_stream_capabilities_create(mpf_stream_direction_e.STREAM_DIRECTION_SEND, pool);
-        return result;
+        return mpf_stream_capabilities_create(mpf_stream_direction_e.STREAM_DIRECTION_SEND, pool);
     }
 
     internal static unsafe int OnApplicationSessionResponse(mrcp_application_t* application, mrcp_session_t* session, mrcp_sig_status_code_e status, void* puser_hli)
     {
-        int result = 1;
-        return result;
+        return 1;
     }
 
     internal static unsafe sbyte* strchr(sbyte* _String, int _Ch)
     {
-        sbyte* result = rhv(_String, _Ch);
-        return result;
+        return rhv(_String, _Ch);
     }
 
     internal static unsafe sbyte* strstr(sbyte* _String, sbyte* _SubString)
     {
-        sbyte* result = rhw(_String, _SubString);
-        return result;
+        return rhw(_String, _SubString);
     }
 
     internal static unsafe void AptStringReset(apt_str_t* str)
@@ -485,7 +442,7 @@ internal partial class Module1
     {
         *(int*)str = (int)src;
         uint num;
-        if (Convert.ToBoolean((int)src != 0))
+        if (src != null)
         {
             num = strlen(src);
         }
@@ -501,7 +458,7 @@ internal partial class Module1
     {
         *(int*)str = 0;
         uint num;
-        if (Convert.ToBoolean((int)src != 0))
+        if (src != null)
         {
             num = strlen(src);
         }
@@ -513,7 +470,7 @@ internal partial class Module1
         *(int*)((int)str + 4) = (int)num;
         if (*(int*)((int)str + 4) != 0)
         {
-            *(int*)str = (int)apr_pstrmemdup(pool, src, (uint)( *(int*)((int)str + 4)));
+            *(int*)str = (int)apr_pstrmemdup(pool, src, (uint)*(int*)((int)str + 4));
         }
     }
 
@@ -527,7 +484,7 @@ internal partial class Module1
         *(int*)((int)str + 4) = (int)length;
         if (*(int*)((int)str + 4) != 0)
         {
-            *(int*)str = (int)apr_pstrmemdup(pool, src, (uint)( *(int*)((int)str + 4)));
+            *(int*)str = (int)apr_pstrmemdup(pool, src, (uint)*(int*)((int)str + 4));
         }
     }
 
@@ -565,10 +522,9 @@ internal partial class Module1
     /// </summary>
     internal static unsafe mpf_codec_descriptor_t* CodecListAddDescriptor(mpf_codec_list_t* codec_list)
     {
-        mpf_codec_descriptor_t* ptr = (mpf_codec_descriptor_t*)apr_array_push( *(int*)codec_list);
+        mpf_codec_descriptor_t* ptr = (mpf_codec_descriptor_t*)apr_array_push(*(int*)codec_list);
         CodecDescriptorInit(ptr);
-        mpf_codec_descriptor_t* result = ptr;
-        return result;
+        return ptr;
     }
 
     internal static unsafe void RtpMediaDescriptorInit(mpf_rtp_media_descriptor_t* media)
@@ -606,14 +562,12 @@ internal partial class Module1
     {
         // The header accessor sits at offset 52 and the resource header accessor at offset 60.
         // Both are indexed by the value stored at offset 1100 of the message.
-        mrcp_generic_header_t* result = (mrcp_generic_header_t*)qrz((mrcp_header_accessor_t*)((int)message + 52), (int)( *(int*)((int)message + 1100)));
-        return result;
+        return (mrcp_generic_header_t*)MrcpHeaderAccessorDataGet((mrcp_header_accessor_t*)((int)message + 52), *(int*)((int)message + 1100));
     }
 
     internal static unsafe void* MrcpResourceHeaderGet(mrcp_message_t* mrcp_message)
     {
-        void* result = qrz((mrcp_header_accessor_t*)((int)mrcp_message + 60), (int)( *(int*)((int)mrcp_message + 1100)));
-        return result;
+        return MrcpHeaderAccessorDataGet((mrcp_header_accessor_t*)((int)mrcp_message + 60), *(int*)((int)mrcp_message + 1100));
     }
 
     /// <summary>
@@ -622,78 +576,70 @@ internal partial class Module1
     /// </summary>
     internal static unsafe sbyte* trimwhitespace(sbyte* str)
     {
-        while (isspace((int)(*(sbyte*)str)) != 0)
+        while (isspace(*str) != 0)
         {
-            str = (sbyte*)((int)str + 1);
+            str++;
         }
 
-        sbyte* result;
-        if (Convert.ToBoolean((int)(*(sbyte*)str)))
+        if (*str != 0)
         {
-            sbyte* ptr = (sbyte*)((int)str + (int)strlen(str) - 1);
-            while ((uint)ptr > (uint)str && isspace((int)(*(sbyte*)ptr)) != 0)
+            sbyte* ptr = str + strlen(str) - 1;
+            while (ptr > str && isspace(*ptr) != 0)
             {
-                ptr = (sbyte*)((int)ptr + -1);
+                ptr--;
             }
 
-            *(sbyte*)((int)ptr + 1) = 0;
-            result = str;
-        }
-        else
-        {
-            result = str;
+            ptr[1] = 0;
         }
 
-        return result;
+        return str;
     }
-      internal static void zEventNameDesc_Init()
-      {
-      }
 
-      internal static unsafe uint FormatMessage(uint dwFlags, void* lpSource, uint dwMessageId, uint dwLanguageId, char* lpBuffer, uint nSize, sbyte** Arguments)
+    internal static void zEventNameDesc_Init()
     {
-        uint result = FormatMessageW((uint)dwFlags, lpSource, (uint)dwMessageId, (uint)dwLanguageId, lpBuffer, (uint)nSize, Arguments);
-        return result;
-      }
+    }
 
-      internal static double DiffTime64(long _Time1, long _Time2)
+    internal static unsafe uint FormatMessage(uint dwFlags, void* lpSource, uint dwMessageId, uint dwLanguageId, char* lpBuffer, uint nSize, sbyte** Arguments)
     {
-        double result = _difftime64(_Time1, _Time2);
-        return result;
-      }
+        return FormatMessageW(dwFlags, lpSource, dwMessageId, dwLanguageId, lpBuffer, nSize, Arguments);
+    }
 
-      internal static unsafe long GetTime64(long* _Time)
+    internal static double DiffTime64(long _Time1, long _Time2)
     {
-        long result = _time64(_Time);
-        return result;
-      }
+        return _difftime64(_Time1, _Time2);
+    }
 
-      internal static void arr_devices_for_srwaitevtex_addhandle(int lHandleToAdd)
-      {
-      }
+    internal static unsafe long GetTime64(long* _Time)
+    {
+        return _time64(_Time);
+    }
 
-      /// <summary>
-      /// Byte 4 holds the value length (0..255) and the data starts at byte 5, so dest must hold at
-      /// least length + 1 bytes. The terminator is written explicitly because strncpy does not add
-      /// one when the data fills the length.
-      /// </summary>
-      internal static unsafe void read_from_paramp_valuebuf(GC_PARM_DATA* parmp_in, sbyte* dest)
-      {
+    internal static void arr_devices_for_srwaitevtex_addhandle(int lHandleToAdd)
+    {
+    }
+
+    /// <summary>
+    /// Byte 4 holds the value length (0..255) and the data starts at byte 5, so dest must hold at
+    /// least length + 1 bytes. The terminator is written explicitly because strncpy does not add
+    /// one when the data fills the length.
+    /// </summary>
+    internal static unsafe void read_from_paramp_valuebuf(GC_PARM_DATA* parmp_in, sbyte* dest)
+    {
         strncpy(dest, (sbyte*)((int)parmp_in + 5), *(byte*)((int)parmp_in + 4));
         *(sbyte*)((int)dest + *(byte*)((int)parmp_in + 4)) = 0;
-      }
+    }
 
-      /// <summary>
-      /// Always tries at least once, even when SpinCount is 0. Returns 1 when the section was
-      /// entered, and the caller must then leave it; returns 0 otherwise. It retries without
-      /// sleeping.
-      /// </summary>
-      internal static unsafe int TryEnterCriticalSectionWithSpinCount(_RTL_CRITICAL_SECTION* CriticalSection, uint SpinCount)
+    /// <summary>
+    /// Always tries at least once, even when SpinCount is 0. Returns 1 when the section was
+    /// entered, and the caller must then leave it; returns 0 otherwise. It retries without
+    /// sleeping.
+    /// </summary>
+    internal static unsafe int TryEnterCriticalSectionWithSpinCount(_RTL_CRITICAL_SECTION* CriticalSection, uint SpinCount)
     {
         uint num = 0u;
         while (true)
         {
-            if (Convert.ToBoolean(TryEnterCriticalSection(CriticalSection)))
+            if (TryEnterCriticalSection(CriticalSection) != 0)
             {
                 return 1;
             }
@@ -708,11 +654,11 @@ internal partial class Module1
         return 0;
     }
 
-      /// <summary>
-      /// These fields are reset when an inbound call is answered, so values from an earlier call do
-      /// not carry over.
-      /// </summary>
-      internal static unsafe void ClearSettings_OnInboundCallAnswered(LINEINFOtag* hli)
+    /// <summary>
+    /// These fields are reset when an inbound call is answered, so values from an earlier call do
+    /// not carry over.
+    /// </summary>
+    internal static unsafe void ClearSettings_OnInboundCallAnswered(LINEINFOtag* hli)
     {
         *(int*)((int)hli + 544) = 0;
         *(int*)((int)hli + 540) = 0;
@@ -724,16 +670,16 @@ internal partial class Module1
         *(int*)((int)hli + 104828) = 0;
     }
 
-      /// <summary>
-      /// Case-insensitive search over each start position. An empty needle matches at the first
-      /// character of a non-empty hay, and an empty hay always yields null.
-      /// </summary>
-      internal static unsafe sbyte* find_ci(sbyte* hay, sbyte* needle)
+    /// <summary>
+    /// Case-insensitive search over each start position. An empty needle matches at the first
+    /// character of a non-empty hay, and an empty hay always yields null.
+    /// </summary>
+    internal static unsafe sbyte* find_ci(sbyte* hay, sbyte* needle)
     {
         sbyte* ptr = hay;
         while (true)
         {
-            if (Convert.ToBoolean((int)(*(sbyte*)ptr)))
+            if (*ptr != 0)
             {
                 if (_strnicmp(ptr, needle, strlen(needle)) == 0)
                 {
@@ -754,14 +700,14 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void zPlayStartQue_Clean(structPlayStartParams_tag* q)
     {
-        free((void*)( *(int*)q));
+        free((void*)*(int*)q);
         *(int*)q = 0;
-        free((void*)( *(int*)((int)q + 76)));
+        free((void*)*(int*)((int)q + 76));
         *(int*)((int)q + 76) = 0;
-        free((void*)( *(int*)((int)q + 20)));
-        free((void*)( *(int*)((int)q + 24)));
-        free((void*)( *(int*)((int)q + 28)));
-        free((void*)( *(int*)((int)q + 32)));
+        free((void*)*(int*)((int)q + 20));
+        free((void*)*(int*)((int)q + 24));
+        free((void*)*(int*)((int)q + 28));
+        free((void*)*(int*)((int)q + 32));
         *(int*)((int)q + 20) = 0;
         *(int*)((int)q + 24) = 0;
         *(int*)((int)q + 28) = 0;
@@ -772,36 +718,35 @@ internal partial class Module1
         *(int*)((int)q + 48) = 0;
     }
 
-      internal static unsafe void zRecStartQue_Clean(structRecStartParams_tag* q)
+    internal static unsafe void zRecStartQue_Clean(structRecStartParams_tag* q)
     {
-        free((void*)( *(int*)q));
+        free((void*)*(int*)q);
         *(int*)q = 0;
-        free((void*)( *(int*)((int)q + 24)));
+        free((void*)*(int*)((int)q + 24));
         *(int*)((int)q + 24) = 0;
         *(sbyte*)((int)q + 16) = 0;
         *(int*)((int)q + 28) = 0;
     }
 
-      internal static unsafe void handler_GCEV_TELEPHONY_EVENT(LINEINFOtag* hli, METAEVENT* ptr_metaevent, GC_INFO t_info, CTelProxy* local_pTelProxy)
+    internal static unsafe void handler_GCEV_TELEPHONY_EVENT(LINEINFOtag* hli, METAEVENT* ptr_metaevent, GC_INFO t_info, CTelProxy* local_pTelProxy)
     {
-      }
+    }
 
-      internal static int acceptCodecSwitchRequest(int crn)
+    internal static int acceptCodecSwitchRequest(int crn)
     {
-        int result = 0;
-        return result;
-      }
+        return 0;
+    }
 
-      internal static unsafe sbyte* trimLeft(sbyte* s)
+    internal static unsafe sbyte* trimLeft(sbyte* s)
     {
         if (s == null)
         {
             return s;
         }
 
-        while (isspace((int)(*(sbyte*)s)) != 0)
+        while (isspace(*s) != 0)
         {
-            s = (sbyte*)((int)s + 1);
+            s++;
         }
 
         return s;
@@ -825,46 +770,46 @@ internal partial class Module1
 
         // The lower bound stops the loop at the first character, so an all-space string becomes
         // empty without running off the front.
-        for (sbyte* ptr = (sbyte*)((int)s + num - 1); (uint)ptr >= (uint)s && (isspace((int)(*(sbyte*)ptr)) != 0); ptr = (sbyte*)((int)ptr - 1))
+        for (sbyte* ptr = s + num - 1; ptr >= s && isspace(*ptr) != 0; ptr--)
         {
-            *(sbyte*)ptr = 0;
+            *ptr = 0;
         }
 
         return s;
     }
 
-      internal static unsafe sbyte* trim(sbyte* s)
+    internal static unsafe sbyte* trim(sbyte* s)
     {
         return trimRight(trimLeft(s));
     }
 
-      /// <summary>
-      /// Caller owns the returned array and every token in it. Each must be freed. Capacity starts
-      /// at 1 and doubles, then shrinks to fit. For example, "a,b,c" split on "," grows 1 -&gt; 2
-      /// -&gt; 4 and ends as 3 slots. No tokens gives null with numtokens set to 0.
-      /// </summary>
-      internal static unsafe sbyte** strsplit(sbyte* str, sbyte* delim, uint* numtokens)
+    /// <summary>
+    /// Caller owns the returned array and every token in it. Each must be freed. Capacity starts
+    /// at 1 and doubles, then shrinks to fit. For example, "a,b,c" split on "," grows 1 -&gt; 2
+    /// -&gt; 4 and ends as 3 slots. No tokens gives null with numtokens set to 0.
+    /// </summary>
+    internal static unsafe sbyte** strsplit(sbyte* str, sbyte* delim, uint* numtokens)
     {
         sbyte* ptr2 = strdup(str);
         uint num = 1u;
         uint num2 = 0u;
-        sbyte** ptr = (sbyte**)calloc((uint)num, 4u);
+        sbyte** ptr = (sbyte**)calloc(num, 4u);
         if (ptr == null)
         {
-            return (sbyte**)0;
+            return null;
         }
 
         // strtok keeps hidden state and writes into ptr2, which is why the input is duplicated
         // first. Calls from other threads can disturb the sequence.
-        for (sbyte* ptr3 = strtok(ptr2, delim); ptr3 != null; ptr3 = strtok((sbyte*)0, delim))
+        for (sbyte* ptr3 = strtok(ptr2, delim); ptr3 != null; ptr3 = strtok(null, delim))
         {
             if (num2 == num)
             {
                 num *= 2u;
-                ptr = (sbyte**)realloc((void*)ptr, num * 4u);
+                ptr = (sbyte**)realloc(ptr, num * 4u);
                 if (ptr == null)
                 {
-                    return (sbyte**)0;
+                    return null;
                 }
             }
 
@@ -874,31 +819,30 @@ internal partial class Module1
 
         if (num2 == 0)
         {
-            free((void*)ptr);
-            ptr = (sbyte**)0;
+            free(ptr);
+            ptr = null;
         }
         else
         {
-            ptr = (sbyte**)realloc((void*)ptr, num2 * 4u);
+            ptr = (sbyte**)realloc(ptr, num2 * 4u);
             if (ptr == null)
             {
-                return (sbyte**)0;
+                return null;
             }
         }
 
         *(int*)numtokens = (int)num2;
-        if (Convert.ToBoolean((int)ptr2))
+        if (ptr2 != null)
         {
-            free((void*)ptr2);
+            free(ptr2);
         }
 
         return ptr;
     }
 
-      internal static unsafe int CIPStateMachine_NullGcevOffered(LINEINFOtag* hli, METAEVENT* pmetaevent)
+    internal static unsafe int CIPStateMachine_NullGcevOffered(LINEINFOtag* hli, METAEVENT* pmetaevent)
     {
-        int result = -10;
-        return result;
+        return -10;
     }
 
     /// <summary>
@@ -918,27 +862,27 @@ internal partial class Module1
             ptr = String;
             while (true)
             {
-                if (Convert.ToBoolean((int)(*(sbyte*)ptr)))
+                if (*ptr != 0)
                 {
-                    while (Convert.ToBoolean((int)(*(sbyte*)ptr)) && (int)toupper((int)(*(sbyte*)ptr)) != (int)toupper((int)(*(sbyte*)Pattern)))
+                    while (*ptr != 0 && toupper(*ptr) != toupper(*Pattern))
                     {
-                        ptr = (sbyte*)((int)ptr + 1);
+                        ptr++;
                     }
 
-                    if (Convert.ToBoolean((int)(*(sbyte*)ptr)))
+                    if (*ptr != 0)
                     {
                         ptr2 = Pattern;
                         sbyte* intPtr = ptr;
                         while (true)
                         {
-                            if (toupper((int)(*(sbyte*)intPtr)) != toupper((int)(*(sbyte*)ptr2)))
+                            if (toupper(*intPtr) != toupper(*ptr2))
                             {
                                 break;
                             }
 
-                            intPtr = (sbyte*)((int)intPtr + 1);
-                            ptr2 = (sbyte*)((int)ptr2 + 1);
-                            if (Convert.ToBoolean((int)(*(sbyte*)ptr2)))
+                            intPtr++;
+                            ptr2++;
+                            if (*ptr2 != 0)
                             {
                                 continue;
                             }
@@ -946,9 +890,9 @@ internal partial class Module1
                             break;
                         }
 
-                        if (Convert.ToBoolean((int)(*(sbyte*)ptr2)))
+                        if (*ptr2 != 0)
                         {
-                            ptr = (sbyte*)((int)ptr + 1);
+                            ptr++;
                             continue;
                         }
                     }
@@ -969,37 +913,37 @@ internal partial class Module1
         return ptr;
     }
 
-      /// <summary>
-      /// A null context is ignored; lineid is not used by these forwarders.
-      /// </summary>
-      internal static unsafe void NativeOnStarted(void* context, int lineid)
+    /// <summary>
+    /// A null context is ignored; lineid is not used by these forwarders.
+    /// </summary>
+    internal static unsafe void NativeOnStarted(void* context, int lineid)
     {
         if (context == null)
         {
             return;
         }
 
-        qsu((AzureAI_wrapper*)context);
-      }
+        AzureAIWrapperOnStarted((AzureAI_wrapper*)context);
+    }
 
-      internal static unsafe void NativeOnCompleted(void* context, int lineid, sbyte* text)
+    internal static unsafe void NativeOnCompleted(void* context, int lineid, sbyte* text)
     {
         if (context == null)
         {
             return;
         }
 
-        qsy((AzureAI_wrapper*)context, text);
-      }
+        AzureAIWrapperOnCompleted((AzureAI_wrapper*)context, text);
+    }
 
-      internal static unsafe void NativeOnSynthesizing(void* context, int lineid, byte* data, uint length)
+    internal static unsafe void NativeOnSynthesizing(void* context, int lineid, byte* data, uint length)
     {
         if (context == null)
         {
             return;
         }
 
-        qsv((AzureAI_wrapper*)context, data, (int)length);
+        AzureAIWrapperOnSynthesizing((AzureAI_wrapper*)context, data, (int)length);
     }
 
     internal static unsafe void NativeOnCanceled(void* context, int lineid, int errorCode, sbyte* details)
@@ -1009,72 +953,72 @@ internal partial class Module1
             return;
         }
 
-        qsw((AzureAI_wrapper*)context, errorCode, details);
-      }
+        AzureAIWrapperOnCanceled((AzureAI_wrapper*)context, errorCode, details);
+    }
 
-      internal static unsafe void NativeOnWordBoundary(void* context, int lineid, ulong audioOffset, uint textOffset, uint wordLength)
+    internal static unsafe void NativeOnWordBoundary(void* context, int lineid, ulong audioOffset, uint textOffset, uint wordLength)
     {
         if (context == null)
         {
             return;
         }
 
-        qsx((AzureAI_wrapper*)context, audioOffset, textOffset, wordLength);
-      }
+        AzureAIWrapperOnWordBoundary((AzureAI_wrapper*)context, audioOffset, textOffset, wordLength);
+    }
 
-      internal static unsafe void NativeRecogOnStarted(void* context, int lineid)
+    internal static unsafe void NativeRecogOnStarted(void* context, int lineid)
     {
         if (context == null)
         {
             return;
         }
 
-        qsz((AzureAI_wrapper*)context);
-      }
+        AzureAIWrapperOnRecogStarted((AzureAI_wrapper*)context);
+    }
 
-      internal static unsafe void NativeRecogOnRecognized(void* context, int lineid, sbyte* text)
+    internal static unsafe void NativeRecogOnRecognized(void* context, int lineid, sbyte* text)
     {
         if (context == null)
         {
             return;
         }
 
-        qtb((AzureAI_wrapper*)context, text);
-      }
+        AzureAIWrapperOnRecognized((AzureAI_wrapper*)context, text);
+    }
 
-      internal static unsafe void NativeRecogOnRecognizing(void* context, int lineid, sbyte* text)
+    internal static unsafe void NativeRecogOnRecognizing(void* context, int lineid, sbyte* text)
     {
         if (context == null)
         {
             return;
         }
 
-        qta((AzureAI_wrapper*)context, text);
-      }
+        AzureAIWrapperOnRecognizing((AzureAI_wrapper*)context, text);
+    }
 
-      /// <summary>
-      /// Returns -1 when the wrapper holds no native synthesizer handle at offset 0.
-      /// </summary>
-      internal static unsafe int SynthesizerRead(AzureAI_wrapper* c, sbyte* bufferPtr, uint count)
+    /// <summary>
+    /// Returns -1 when the wrapper holds no native synthesizer handle at offset 0.
+    /// </summary>
+    internal static unsafe int SynthesizerRead(AzureAI_wrapper* c, sbyte* bufferPtr, uint count)
     {
-      if (*(int*)c == 0)
-      {
-        return -1;
-      }
-      int r = synthesizer_aa_read(*(int*)c, bufferPtr, (int)count);
-      return r;
+        if (*(int*)c == 0)
+        {
+            return -1;
+        }
+
+        return synthesizer_aa_read(*(int*)c, bufferPtr, (int)count);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool ListVoices(AzureAI_wrapper* c, sbyte* locale)
     {
-      return *(int*)c == 0 ? false : ListVoicesForLocale(*(int*)c, locale);
+        return *(int*)c == 0 ? false : ListVoicesForLocale(*(int*)c, locale);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool SaveSynthesisToWav(AzureAI_wrapper* c, sbyte* filename)
     {
-    return (filename == null || *(int*)c == 0) ? false : SaveToWavFile(*(int*)c, filename);
+        return (filename == null || *(int*)c == 0) ? false : SaveToWavFile(*(int*)c, filename);
     }
 
     /// <summary>
@@ -1083,10 +1027,10 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void* TelProxyScalarDeletingDestructor(CTelProxy* c, uint flags)
     {
-        qtg(c);
+        TelProxyDestroy(c);
         if ((flags & 1u) != 0u)
         {
-            delete((void*)c, 16u);
+            delete(c, 16u);
         }
 
         return c;
@@ -1108,24 +1052,13 @@ internal partial class Module1
             num = ((x & ushort.MaxValue) | (7 << 16) | 2147483648u);
         }
 
-        int result = (int)num;
-        return result;
+        return (int)num;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool DoesFileExist(sbyte* FileName)
     {
-        bool result;
-        if (PathFileExistsA(FileName) != 0)
-        {
-            result = true;
-        }
-        else
-        {
-            result = false;
-        }
-
-        return result;
+        return PathFileExistsA(FileName) != 0;
     }
 
     /// <summary>
@@ -1137,27 +1070,27 @@ internal partial class Module1
     internal static unsafe bool DoesFileExist(sbyte* FileName, bool* CanAccess)
     {
         bool result;
-      if (PathFileExistsA(FileName) != 0)
-      {
-        *(bool *) CanAccess = true;
-        result = true;
-      }
-      else
-      {
+        if (PathFileExistsA(FileName) != 0)
+        {
+            *CanAccess = true;
+            result = true;
+        }
+        else
+        {
             uint lastError = GetLastError();
             if (lastError == 2 || lastError == 3)
             {
-                *(bool*)CanAccess = true;
+                *CanAccess = true;
                 result = false;
             }
             else
             {
-                *(bool*)CanAccess = false;
+                *CanAccess = false;
                 result = false;
             }
         }
 
-      return result;
+        return result;
     }
 
     /// <summary>
@@ -1165,10 +1098,10 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void LogFile_Close()
     {
-      if (hFile_oblaDexLog == null || (int) hFile_oblaDexLog == -1)
-      return;
-      CloseHandle(hFile_oblaDexLog);
-      hFile_oblaDexLog = null;
+        if (hFile_oblaDexLog == null || (int)hFile_oblaDexLog == -1)
+            return;
+        CloseHandle(hFile_oblaDexLog);
+        hFile_oblaDexLog = null;
     }
 
     /// <summary>
@@ -1177,15 +1110,15 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void LogTraceAlways_BuffOrFile_Switch(int id, sbyte* strIn)
     {
-          if ((int) lStopThreadFlag_SaveLogEntriesToDisk == 9)
+        if ((int)lStopThreadFlag_SaveLogEntriesToDisk == 9)
             LogTraceAlways_StraightToFile(id, strIn);
-          else
+        else
             LogTraceAlways_UseLogBuffer(id, strIn);
     }
 
-      internal static unsafe int TelProxyOnTaskData(CTelProxy* c, int iLineId, int iTaskID, int iDataLen, void* pData)
+    internal static unsafe int TelProxyOnTaskData(CTelProxy* c, int iLineId, int iTaskID, int iDataLen, void* pData)
     {
-      return 0;
+        return 0;
     }
 
     /// <summary>
@@ -1194,55 +1127,19 @@ internal partial class Module1
     /// </summary>
     internal static unsafe int RaiseDialogicEvent(CTelProxy* _this, int hLine, int hCall, int lEvent, sbyte* strEvent, int iParam1, int iParam2, int iParam3, sbyte* zsParam1, sbyte* zsParam2, sbyte* zsParam3)
     {
-        string text2 = default(string);
-        string text3 = default(string);
-        string text4 = default(string);
-        string text5 = null;
-        text4 = null;
-        text3 = null;
-        text2 = null;
-        text5 = new string((sbyte*)strEvent);
-        text4 = new string((sbyte*)zsParam1);
-        text3 = new string((sbyte*)zsParam2);
-        text2 = new string((sbyte*)zsParam3);
-        GetClient((jq*)((int)_this + 4)).evDialogic(hLine, hCall, lEvent, text5, iParam1, iParam2, iParam3, text4, text3, text2);
+        GetClient((gcroot*)((int)_this + 4)).evDialogic(hLine, hCall, lEvent, new string(strEvent), iParam1, iParam2, iParam3, new string(zsParam1), new string(zsParam2), new string(zsParam3));
         return 0;
     }
 
     internal static unsafe int RaiseGenericEvent(CTelProxy* c, int iEventClassID, sbyte* sEventClassName, int hLine, int hCall, int iEventID, sbyte* sEventName, int iParam1, int iParam2, int iParam3, sbyte* zsParam1, sbyte* zsParam2, sbyte* zsParam3)
     {
-        string text2 = default(string);
-        string text3 = default(string);
-        string text4 = default(string);
-        string text5 = default(string);
-        string text6 = null;
-        text5 = null;
-        text4 = null;
-        text3 = null;
-        text2 = null;
-        text6 = new string((sbyte*)sEventClassName);
-        text5 = new string((sbyte*)sEventName);
-        text4 = new string((sbyte*)zsParam1);
-        text3 = new string((sbyte*)zsParam2);
-        text2 = new string((sbyte*)zsParam3);
-        GetClient((jq*)((int)c + 4)).evGeneric(iEventClassID, text6, hLine, hCall, iEventID, text5, iParam1, iParam2, iParam3, text4, text3, text2);
+        GetClient((gcroot*)((int)c + 4)).evGeneric(iEventClassID, new string(sEventClassName), hLine, hCall, iEventID, new string(sEventName), iParam1, iParam2, iParam3, new string(zsParam1), new string(zsParam2), new string(zsParam3));
         return 0;
     }
 
     internal static unsafe int RaiseCallStateEvent(CTelProxy* _this, LINEINFOtag* hli, int iLineId, int hCall, int lMsg, sbyte* strMsg, int iParam1, int iParam2, int iParam3, sbyte* zsParam1, sbyte* zsParam2, sbyte* zsParam3)
     {
-        string text2 = default(string);
-        string text3 = default(string);
-        string text4 = default(string);
-        string text5 = null;
-        text4 = null;
-        text3 = null;
-        text2 = null;
-        text5 = new string((sbyte*)strMsg);
-        text4 = new string((sbyte*)zsParam1);
-        text3 = new string((sbyte*)zsParam2);
-        text2 = new string((sbyte*)zsParam3);
-        GetClient((jq*)((int)_this + 4)).evCallState(iLineId, hCall, lMsg, text5, iParam1, iParam2, iParam3, text4, text3, text2);
+        GetClient((gcroot*)((int)_this + 4)).evCallState(iLineId, hCall, lMsg, new string(strMsg), iParam1, iParam2, iParam3, new string(zsParam1), new string(zsParam2), new string(zsParam3));
         return 0;
     }
 
@@ -1251,7 +1148,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe int RaiseDtmfEvent(CTelProxy* _this, int iLineId, int hCall, int lMsg, sbyte* strMsg, int iParam1, int iParam2, int iParam3, sbyte* zsParam1, sbyte* zsParam2, sbyte* zsParam3)
     {
-        GetClient((jq*)((int)_this + 4)).evDtmf(iLineId, hCall, iParam1, iParam2);
+        GetClient((gcroot*)((int)_this + 4)).evDtmf(iLineId, hCall, iParam1, iParam2);
         return 0;
     }
 
@@ -1261,30 +1158,28 @@ internal partial class Module1
     /// </summary>
     internal static unsafe int RaiseEcRecDataEvent(CTelProxy* c, int iLineId, int iCharDataLen, byte* pCharData)
     {
-        System.IntPtr intPtr = (System.IntPtr)CoTaskMemAlloc((uint)((uint)iCharDataLen + 2u));
-        memcpy((void*)(System.IntPtr)intPtr, pCharData, (uint)iCharDataLen);
-        GetClient((jq*)((int)c + 4)).evEcRecData(iLineId, (int)iCharDataLen, (System.IntPtr)intPtr);
+        System.IntPtr intPtr = (System.IntPtr)CoTaskMemAlloc((uint)iCharDataLen + 2u);
+        memcpy((void*)intPtr, pCharData, (uint)iCharDataLen);
+        GetClient((gcroot*)((int)c + 4)).evEcRecData(iLineId, iCharDataLen, intPtr);
         return 0;
     }
 
     /// <summary>
-    /// Offset 0 of jq holds a GCHandle, which AllocClientHandle creates with a null target and
+    /// Offset 0 of gcroot holds a GCHandle, which AllocClientHandle creates with a null target and
     /// SetClient fills. Calling this after FreeClientHandle is invalid, because the slot is then 0.
     /// </summary>
     [SecuritySafeCritical]
-    internal static unsafe TelProxyClient GetClient(jq* c)
+    internal static unsafe TelProxyClient GetClient(gcroot* c)
     {
-        System.IntPtr intPtr = new System.IntPtr((void*)( *(int*)c));
-        GCHandle gCHandle = (GCHandle)intPtr;
+        GCHandle gCHandle = (GCHandle)new System.IntPtr(*(int*)c);
         return (TelProxyClient)gCHandle.Target;
     }
 
     [SecurityCritical]
     [DebuggerStepThrough]
-    internal static unsafe jq* SetClient(jq* this_0, TelProxyClient pValue)
+    internal static unsafe gcroot* SetClient(gcroot* this_0, TelProxyClient pValue)
     {
-        System.IntPtr intPtr = new System.IntPtr((void*)( *(int*)this_0));
-        GCHandle gCHandle = (GCHandle)intPtr;
+        GCHandle gCHandle = (GCHandle)new System.IntPtr(*(int*)this_0);
         gCHandle.Target = pValue;
         return this_0;
     }
@@ -1295,33 +1190,29 @@ internal partial class Module1
     /// </summary>
     [DebuggerStepThrough]
     [SecurityCritical]
-    internal static unsafe void FreeClientHandle(jq* c)
+    internal static unsafe void FreeClientHandle(gcroot* c)
     {
-        System.IntPtr intPtr = new System.IntPtr((void*)( *(int*)c));
-        GCHandle gCHandle = (GCHandle)intPtr;
+        GCHandle gCHandle = (GCHandle)new System.IntPtr(*(int*)c);
         gCHandle.Free();
         *(int*)c = 0;
     }
 
     [SecuritySafeCritical]
     [DebuggerStepThrough]
-    internal static unsafe jq* AllocClientHandle(jq* c)
+    internal static unsafe gcroot* AllocClientHandle(gcroot* c)
     {
-        System.IntPtr intPtr = (System.IntPtr)System.Runtime.InteropServices.GCHandle.Alloc(null);
-        *(int*)c = (int)((void*)intPtr);
+        *(int*)c = (int)(System.IntPtr)GCHandle.Alloc(null);
         return c;
     }
 
-      internal static unsafe int InitGC_PARM_BLK_ForOutgoingHmpCall(LINEINFOtag* hli, GC_PARM_BLK* pGcParmBlk, sbyte* szOutgoingHmpCallOtherParamsToUse)
+    internal static unsafe int InitGC_PARM_BLK_ForOutgoingHmpCall(LINEINFOtag* hli, GC_PARM_BLK* pGcParmBlk, sbyte* szOutgoingHmpCallOtherParamsToUse)
     {
-        int result = 0;
-        return result;
-      }
+        return 0;
+    }
 
-      internal static unsafe int Fax_Rx_Start_Now_HMP_After_Unlisten(LINEINFOtag* hli, sbyte* sFile, sbyte* sOptions)
+    internal static unsafe int Fax_Rx_Start_Now_HMP_After_Unlisten(LINEINFOtag* hli, sbyte* sFile, sbyte* sOptions)
     {
-        int result = 0;
-        return result;
+        return 0;
     }
 
     internal static unsafe void MultimediaTimerCallbackInit(CMultimediaTimerCallback* param0)

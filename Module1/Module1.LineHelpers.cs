@@ -4,13 +4,13 @@ unsafe partial class Module1 {
 		hli->lineId = iLineId;
 		hli->hAppInfo_OLD = hAppInfo;
 
-		hli->pingTestFromUser = 00;
+		hli->pingTestFromUser = 0;
 
-		hli->g7231Alaw = 00;
+		hli->g7231Alaw = 0;
 
-		hli->m_additionalValueConfigCount = 00;
-		hli->supDelPwd = 00;
-		hli->m_miUrl_length = 00;
+		hli->m_additionalValueConfigCount = 0;
+		hli->supDelPwd = 0;
+		hli->m_miUrl_length = 0;
 
 		// Starts at -5, unlike the other counters here, which start at 0.
 		hli->reportStatusEveryMsgReceived = -5;

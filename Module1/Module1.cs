@@ -773,8 +773,7 @@ internal unsafe partial class Module1
     /// </summary>
     internal static _iobuf* __acrt_iob_func(uint p0)
     {
-        _iobuf* result = __iob_func() + p0;
-        return result;
+        return __iob_func() + p0;
     }
 
     [DllImport("MSVCR120.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]

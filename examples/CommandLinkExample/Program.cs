@@ -7,17 +7,17 @@ class Program
     static void Main()
     {
         vgServices.vgServices_CommandLink comLink = new vgServices.vgServices_CommandLink();
-        Console.WriteLine("003 Version: " + comLink.Version());
-        Console.WriteLine("003 Test_AddNumbers(2, 3): " + comLink.Test_AddNumbers(2, 3));
+        Console.WriteLine("vgServices Version: " + comLink.Version());
+        Console.WriteLine("vgServices Test_AddNumbers(2, 3): " + comLink.Test_AddNumbers(2, 3));
         comLink.RvSet(1, "Greeting", "hello");
-        Console.WriteLine("003 RvGet(1, Greeting): " + comLink.RvGet(1, "Greeting"));
-        Console.WriteLine("003 Play_Start: [" + comLink.Play_Start(1, "hello.wav") + "]");
+        Console.WriteLine("vgServices RvGet(1, Greeting): " + comLink.RvGet(1, "Greeting"));
+        Console.WriteLine("vgServices Play_Start: [" + comLink.Play_Start(1, "hello.wav") + "]");
 
         VoiceGuide.Activity.Client.CommandLink netLink = new VoiceGuide.Activity.Client.CommandLink();
-        Console.WriteLine("009 Version: " + netLink.Version());
-        Console.WriteLine("009 Test_AddNumbers(4, 5): " + netLink.Test_AddNumbers(4, 5));
+        Console.WriteLine("VoiceGuide.Activity.Client Version: " + netLink.Version());
+        Console.WriteLine("VoiceGuide.Activity.Client Test_AddNumbers(4, 5): " + netLink.Test_AddNumbers(4, 5));
         netLink.RvSet_RvList(2, "[Name]{Ann}[Age]{33}");
-        Console.WriteLine("009 RvGet_All(2): " + netLink.RvGet_All(2));
-        Console.WriteLine("009 RvGet(1, Greeting): " + netLink.RvGet(1, "Greeting"));
+        Console.WriteLine("VoiceGuide.Activity.Client RvGet_All(2): " + netLink.RvGet_All(2));
+        Console.WriteLine("VoiceGuide.Activity.Client RvGet(1, Greeting): " + netLink.RvGet(1, "Greeting"));
     }
 }

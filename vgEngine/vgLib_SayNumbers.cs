@@ -12,6 +12,8 @@ namespace vgEngine
 
         private IvgLibSayNumbers_Host myHost;
 
+        // The option names are matched exactly, with case and spacing, by the switch in
+        // Number_To_WavList, and zSayNumberFunctionsInformation lists them for callers.
         private const string Function_Digits = "Digits";
         private const string Function_Number = "Number";
         private const string Function_Place = "Place";
@@ -31,10 +33,6 @@ namespace vgEngine
         private const string Function_Time_24hour_HHNN = "Time 24 hour - HHNN";
         private const string Function_Date_Time_MMDDHHNN = "Date & Time - MMDDHHNN";
         private const string Function_Date_Time_DDMMHHNN = "Date & Time - DDMMHHNN";
-        /// <summary>
-        /// The option names are matched exactly, with case and spacing, by the switch in
-        /// Number_To_WavList, and zSayNumberFunctionsInformation lists them for callers.
-        /// </summary>
         private const string Function_Date_Time_MSSQL = "Date & Time - MSSQL format";
         private const string Function_Date_Time_ISO8601 = "Date & Time - international format (ISO 8601)";
         private const string Function_Date_Time_SQLLongDateTime = "Date & Time - SQL Long Date & Time";
